@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class passiveIconUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+{
+    public Image icon;
+
+    public string des;
+    [HideInInspector]
+    public int descriptionLocationType = 1;  // 1、英雄信息 2、牌组信息
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void createIcon(string picture, string desc)
+    {
+        icon.sprite = Resources.Load(picture, typeof(Sprite)) as Sprite;
+        des = desc;
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        Vector3 p = Vector3.zero;
+        if (descriptionLocationType == 1)
+        {
+            p = new Vector3(transform.parent.parent.parent.transform.localPosition.x, 0, 0);
+            if (p.x > 400)
+            {
+                p = p - new Vector3(220, 0, 0);
+            }
+            else
+            {
+                p = p + new Vector3(220, 0, 0);
+            }
+        }
+        if (descriptionLocationType == 2)
+        {
+            p = new Vector3(437, 0, 0);
+        }
+        buffpassiveInfoUI.instance.showbuffpassivePanel(transform.parent, p);
+    }
+}
