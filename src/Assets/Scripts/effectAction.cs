@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SimpleJson;
-using cn.sharesdk.unity3d;
 using DG.Tweening;
 using Excel;
 using LitJson;

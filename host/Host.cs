@@ -1,0 +1,170 @@
+// The host's commands (DESIGN.md): call, set, click, hold, drag, wait, show, scene.
+// Each command but wait runs one frame after it; an exception is printed and the host goes on.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class Host
+{
+    public string sceneName;
+
+    public Host(string saveFolder)
+    {
+        if (!string.IsNullOrEmpty(saveFolder))
+        {
+            Directory.CreateDirectory(saveFolder);
+            // the game appends file names to persistentDataPath directly, so point it inside the folder
+            Application.persistentDataPath = Path.Combine(saveFolder, "save");
+        }
+        else Directory.CreateDirectory(Path.GetDirectoryName(Application.persistentDataPath));
+        Engine.sceneBuilder = name => { sceneName = name; Scenes.build(name); };
+    }
+
+    public string Start()
+    {
+        return Catch(() => { Engine.LoadNow("mainMenu"); Engine.Frame(); return "scene mainMenu"; });
+    }
+
+    public string Run(string line)
+    {
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return "";
+        return Catch(() =>
+        {
+            string result = "";
+            switch (words[0])
+            {
+                case "call": result = Call(words[1], words.Skip(2).ToArray()); break;
+                case "set": Set(words[1], string.Join(" ", words.Skip(2))); break;
+                case "click": Pointer(Find(words[1]).gameObject, "down", "up", "click"); break;
+                case "hold":
+                    Pointer(Find(words[1]).gameObject, "down");
+                    Wait(0.6f);
+                    Pointer(Find(words[1]).gameObject, "up");
+                    break;
+                case "drag": Pointer(Find(words[1]).gameObject, "down", "begin", "drag", "end", "up"); break;
+                case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return "";
+                case "show": result = Show(); break;
+                case "scene": return sceneName;
+                default: return "unknown command: " + words[0];
+            }
+            Engine.Frame();
+            return result;
+        });
+    }
+
+    static string Catch(Func<string> f)
+    {
+        try { return f(); }
+        catch (Exception e)
+        {
+            if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            return "error: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+        }
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += Engine.frameTime) Engine.Frame();
+    }
+
+    // "Type" or "Type[i]": the type from the game, and the i-th live instance of it
+    static Type GameType(string name)
+    {
+        Type t = typeof(mainMenuControl).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType(name)
+            ?? typeof(Text).Assembly.GetTypes().FirstOrDefault(x => x.Name == name);
+        if (t == null) throw new ArgumentException("no type " + name);
+        return t;
+    }
+
+    static (Type, int) Parse(string spec)
+    {
+        int index = 0, b = spec.IndexOf('[');
+        if (b >= 0) { index = int.Parse(spec.Substring(b + 1, spec.IndexOf(']') - b - 1)); spec = spec.Substring(0, b); }
+        return (GameType(spec), index);
+    }
+
+    public static Component Find(string spec)
+    {
+        (Type type, int index) = Parse(spec);
+        List<Component> live = Engine.AllObjects().Where(o => o.activeInHierarchy)
+            .SelectMany(o => o.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == o && type.IsInstanceOfType(c))).ToList();
+        if (index >= live.Count) throw new ArgumentException("no live " + type.Name + "[" + index + "] (" + live.Count + " live)");
+        return live[index];
+    }
+
+    static string Call(string target, string[] args)
+    {
+        int dot = target.LastIndexOf('.');
+        (Type type, int index) = Parse(target.Substring(0, dot));
+        string name = target.Substring(dot + 1);
+        MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
+            .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+        if (m == null) throw new ArgumentException("no method " + type.Name + "." + name + " with " + args.Length + " arguments");
+        object self = m.IsStatic ? null : Find(target.Substring(0, dot));
+        object[] values = m.GetParameters().Select((p, i) => ToValue(args[i], p.ParameterType)).ToArray();
+        object r = m.Invoke(self, values);
+        return m.ReturnType == typeof(void) ? "" : Convert.ToString(r, CultureInfo.InvariantCulture);
+    }
+
+    static object ToValue(string value, Type type)
+    {
+        if (type == typeof(string)) return value;
+        if (type.IsEnum) return Enum.Parse(type, value);
+        return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+    }
+
+    // Type[i].field[.member] value
+    static void Set(string path, string value)
+    {
+        string[] parts = path.Split('.');
+        object target = Find(parts[0]);
+        for (int i = 1; i < parts.Length; i++)
+        {
+            Type t = target.GetType();
+            FieldInfo f = t.GetField(parts[i], BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+            PropertyInfo p = f == null ? t.GetProperty(parts[i]) : null;
+            if (f == null && p == null) throw new ArgumentException("no member " + parts[i] + " in " + t.Name);
+            if (i < parts.Length - 1) { target = f != null ? f.GetValue(target) : p.GetValue(target); continue; }
+            if (f != null) f.SetValue(target, ToValue(value, f.FieldType));
+            else p.SetValue(target, ToValue(value, p.PropertyType));
+        }
+    }
+
+    static void Pointer(GameObject go, params string[] steps)
+    {
+        PointerEventData data = new PointerEventData { pointerEnter = go };
+        foreach (string step in steps)
+            foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go))
+            {
+                if (step == "down" && c is IPointerDownHandler d) d.OnPointerDown(data);
+                if (step == "up" && c is IPointerUpHandler u) u.OnPointerUp(data);
+                if (step == "click" && c is IPointerClickHandler k) k.OnPointerClick(data);
+                if (step == "begin" && c is IBeginDragHandler b) b.OnBeginDrag(data);
+                if (step == "drag" && c is IDragHandler g) g.OnDrag(data);
+                if (step == "end" && c is IEndDragHandler e) e.OnEndDrag(data);
+            }
+    }
+
+    // every Text in active objects, as path: text
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject go in Engine.AllObjects().Where(o => o.transform.parent == null && o.activeInHierarchy))
+            foreach (Text t in go.GetComponentsInChildren<Text>())
+            {
+                if (t.text == "") continue;
+                string p = t.gameObject.name;
+                for (Transform x = t.transform.parent; x != null; x = x.parent) p = x.gameObject.name + "/" + p;
+                sb.AppendLine(p + ": " + t.text);
+            }
+        return sb.ToString().TrimEnd();
+    }
+}

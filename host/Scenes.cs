@@ -1,0 +1,126 @@
+// The scene table (SCENES.md): for each scene the objects, their components and tags, which start
+// inactive, and what each prefab carries. Fields the table does not name are filled plainly: a
+// public field of a UnityEngine object type left null gets a child object named after the field
+// carrying that type (its own fields filled the same way), arrays one per element, sprites blank.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static Transform canvas;
+
+    public static void build(string scene)
+    {
+        GameObject root = new GameObject("Canvas");
+        root.AddComponent<Canvas>();
+        canvas = root.transform;
+        switch (scene)
+        {
+            case "mainMenu": mainMenu(); break;
+            case "gameStart": gameStart(); break;
+            case "gameEnd": gameEnd(); break;
+            case "gameLevel": gameLevel(); break;
+            case "Battlefield": Battlefield(); break;
+            case "AllCardShow": AllCardShow(); break;
+            default: throw new ArgumentException("no scene " + scene);
+        }
+        foreach (GameObject go in canvas.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList()) fill(go);
+    }
+
+    // an object under parent (the Canvas if null) carrying the given components
+    public static GameObject obj(string name, Transform parent, params Type[] types)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent ?? canvas);
+        foreach (Type t in types) go.AddComponent(t);
+        return go;
+    }
+
+    // a component on its own object under the Canvas, named after its type
+    public static T add<T>(Transform parent = null) where T : Component
+    {
+        return obj(typeof(T).Name, parent, typeof(T)).GetComponent<T>();
+    }
+
+    // a prefab: not in the scene, only instantiated; its fields are filled inside it
+    public static GameObject prefab(string name, params Type[] types)
+    {
+        Engine.buildingAssets = true;
+        try
+        {
+            GameObject go = new GameObject(name);
+            foreach (Type t in types) go.AddComponent(t);
+            foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) fill(t.gameObject);
+            return go;
+        }
+        finally { Engine.buildingAssets = false; }
+    }
+
+    public static List<Sprite> sprites(int count)
+    {
+        List<Sprite> list = new List<Sprite>();
+        for (int i = 0; i < count; i++) list.Add(new Sprite { name = "sprite" + i });
+        return list;
+    }
+
+    public static void fill(GameObject go)
+    {
+        foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go).ToList())
+        {
+            if (c.GetType().Assembly != typeof(mainMenuControl).Assembly) continue;
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (f.GetCustomAttribute<HideInInspector>() != null) continue;
+                object v = f.GetValue(c);
+                if (f.FieldType.IsArray && v is Array a && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                {
+                    for (int i = 0; i < a.Length; i++)
+                        if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(make(f.FieldType.GetElementType(), f.Name + i, go), i);
+                }
+                else if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && (UnityEngine.Object)v == null)
+                    f.SetValue(c, make(f.FieldType, f.Name, go));
+            }
+        }
+    }
+
+    static UnityEngine.Object make(Type type, string name, GameObject parent)
+    {
+        if (type == typeof(Sprite)) return new Sprite { name = name };
+        if (type == typeof(AudioClip)) return new AudioClip { name = name };
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform);
+        if (type == typeof(GameObject)) return child;
+        if (type == typeof(Transform) || type == typeof(RectTransform)) return child.transform;
+        Component c = child.AddComponent(type);
+        fill(child);
+        return c;
+    }
+
+    static void mainMenu()
+    {
+        mainMenuControl m = add<mainMenuControl>();
+        m.pImage = sprites(3).ToArray();
+        fill(m.gameObject);
+        m.newGamePanel.SetActive(false);
+        m.settingPanel.SetActive(false);
+        musicControl music = add<musicControl>();
+        music.musicType = 1;
+    }
+
+    static void gameStart()
+    {
+        gameStart g = add<gameStart>();
+        g.jojoList = sprites(3);
+    }
+
+    static void gameEnd()
+    {
+        gameEnd g = add<gameEnd>();
+        g.jojoList = sprites(3);
+    }
+}
