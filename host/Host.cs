@@ -14,6 +14,7 @@ using UnityEngine.UI;
 public class Host
 {
     public string sceneName;
+    int loads;
 
     public Host(string saveFolder)
     {
@@ -24,7 +25,7 @@ public class Host
             Application.persistentDataPath = Path.Combine(saveFolder, "save");
         }
         else Directory.CreateDirectory(Path.GetDirectoryName(Application.persistentDataPath));
-        Engine.sceneBuilder = name => { sceneName = name; Scenes.build(name); };
+        Engine.sceneBuilder = name => { sceneName = name; loads++; Scenes.build(name); };
     }
 
     public string Start()
@@ -55,7 +56,10 @@ public class Host
                 case "scene": return sceneName;
                 default: return "unknown command: " + words[0];
             }
+            // a scene loaded at the end of the frame starts in the next one, as in Unity
+            int before = loads;
             Engine.Frame();
+            if (loads != before) Engine.Frame();
             return result;
         });
     }

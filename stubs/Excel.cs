@@ -39,6 +39,7 @@ namespace Excel
 
         public static IExcelDataReader CreateOpenXmlReader(Stream fileStream)
         {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             return new openXmlReader { reader = ExcelDataReader.ExcelReaderFactory.CreateOpenXmlReader(fileStream) };
         }
     }

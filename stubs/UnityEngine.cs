@@ -408,9 +408,10 @@ namespace UnityEngine
         // src/Assets when run from anywhere under the checkout
         internal static string FindDataPath()
         {
-            string dir = AppContext.BaseDirectory;
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "src", "Assets"))) dir = Path.GetDirectoryName(dir);
-            return dir == null ? "Assets" : Path.Combine(dir, "src", "Assets");
+            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+                for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir))
+                    if (Directory.Exists(Path.Combine(dir, "src", "Assets"))) return Path.Combine(dir, "src", "Assets");
+            return "Assets";
         }
 
         public static IEnumerable<T> FindAll<T>()

@@ -12,6 +12,14 @@ public class TestGame
     public Host host;
     public string folder;
 
+    // the data under src/Assets of this checkout, wherever the tests are built
+    public static readonly string data = DataPath();
+    static TestGame() { Application.dataPath = data; }
+    static string DataPath([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+    {
+        return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "src", "Assets"));
+    }
+
     public TestGame(int seed = 1)
     {
         folder = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Path.GetRandomFileName());

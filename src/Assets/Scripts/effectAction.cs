@@ -1142,9 +1142,8 @@ public class effectAction : MonoBehaviour
                         damageui.effectList.Add(cardEffect.particle);
                     }
                     int hpbefore = target_monster.currentHP;
-                    num -= target_monster.shield;
+                    target_monster.currentHP -= num - target_monster.shield;
                     target_monster.shield = 0;
-                    target_monster.currentHP -= num;
                     int hpafter = target_monster.currentHP;
                     
                     targetList[i].gameObject.GetComponent<passiveMControl>().changeHp(hpbefore, hpafter, target_monster.basicHP);
