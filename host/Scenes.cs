@@ -13,6 +13,8 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     static Transform canvas;
+    // "type.field" of fields the game sets itself while it runs (a scene leaves them empty): fill skips them
+    public static HashSet<string> unfilled = new HashSet<string>();
 
     public static void build(string scene)
     {
@@ -75,9 +77,9 @@ public static partial class Scenes
             if (c.GetType().Assembly != typeof(mainMenuControl).Assembly) continue;
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (f.GetCustomAttribute<HideInInspector>() != null) continue;
+                if (f.GetCustomAttribute<HideInInspector>() != null || unfilled.Contains(c.GetType().Name + "." + f.Name)) continue;
                 object v = f.GetValue(c);
-                if (f.FieldType.IsArray && v is Array a && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                if (f.FieldType.IsArray && v is Array a && a.Rank == 1 && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()))
                 {
                     for (int i = 0; i < a.Length; i++)
                         if ((UnityEngine.Object)a.GetValue(i) == null) a.SetValue(make(f.FieldType.GetElementType(), f.Name + i, go), i);
@@ -122,5 +124,7 @@ public static partial class Scenes
     {
         gameEnd g = add<gameEnd>();
         g.jojoList = sprites(3);
+        g.bgm = obj("bgm", g.transform, typeof(AudioSource)).GetComponent<AudioSource>();
+        g.bgm.clip = new AudioClip { name = "bgm" };
     }
 }

@@ -10,6 +10,7 @@ public class MenuTests
     [Fact]
     public void StartUpShowsContinueOnlyWithASave()
     {
+        allBrickData.haveSave = false; // as in a fresh process
         TestGame g = new TestGame();
         Assert.NotEmpty(loadJson.allCard.allCardInformation);
         Assert.NotEmpty(loadJson.allAward.allAwardInformation);
@@ -75,7 +76,7 @@ public class MenuTests
         string map = string.Join(",", allBrickData.allBrick.Select(b => b.type + ":" + b.state));
         string hud = TestGame.Get<gameLevelControl>().hp.text + " " + TestGame.Get<gameLevelControl>().gold.text;
 
-        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = TestGame.data };
         start.ArgumentList.Add(typeof(Host).Assembly.Location);
         start.ArgumentList.Add("--save");
         start.ArgumentList.Add(g.folder);
