@@ -18,8 +18,6 @@ public static partial class Scenes
 
         UIcontrol u = add<UIcontrol>();
         Transform t = u.transform;
-        u.bgm = obj("bgm", t, typeof(AudioSource)).GetComponent<AudioSource>();
-        u.bgm.clip = new AudioClip { name = "bgm" };
 
         // bottom bar: card / equip / history; the profession group (p1..p3)
         u.cardToggle = toggle("cardToggle", t, false);

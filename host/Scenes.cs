@@ -99,6 +99,7 @@ public static partial class Scenes
         if (type == typeof(GameObject)) return child;
         if (type == typeof(Transform) || type == typeof(RectTransform)) return child.transform;
         Component c = child.AddComponent(type);
+        if (c is AudioSource audio) audio.clip = new AudioClip { name = name };
         fill(child);
         return c;
     }
@@ -124,7 +125,5 @@ public static partial class Scenes
     {
         gameEnd g = add<gameEnd>();
         g.jojoList = sprites(3);
-        g.bgm = obj("bgm", g.transform, typeof(AudioSource)).GetComponent<AudioSource>();
-        g.bgm.clip = new AudioClip { name = "bgm" };
     }
 }

@@ -257,7 +257,7 @@ public class monsterSkill : MonoBehaviour
             }
             if (thornyValue > 0)
             {
-                currentDamageUI.position.Add(monsterStage.currentMonster.gameObject.transform.localPosition + monsterStage.currentMonster.gameObject.transform.parent.localPosition);
+                currentDamageUI.position.Add(cMonster.transform.localPosition + cMonster.transform.parent.localPosition);
                 currentDamageUI.damage.Add(thornyValue);
                 currentDamageUI.type.Add(1);
                 if (theMonster.shield <= thornyValue)
@@ -281,7 +281,7 @@ public class monsterSkill : MonoBehaviour
             {
                 if (hero.theHero.currentHP <= 0)
                 {
-                    systemControl.instance.heroDie(monsterStage.currentMonster.gameObject);
+                    systemControl.instance.heroDie(cMonster);
                 }
             }
             else
@@ -302,7 +302,7 @@ public class monsterSkill : MonoBehaviour
 
         if (theMonster.currentHP <= 0)
         {
-            monsterInBattle.instance.monsterDie(monsterStage.currentMonster.gameObject);
+            monsterInBattle.instance.monsterDie(cMonster);
         }
     }
 
@@ -1245,7 +1245,7 @@ public class monsterSkill : MonoBehaviour
                 GameObject go = GameObject.Instantiate(monsterInBattle.instance.monsterPrefab, monsterInBattle.instance.transform);
                 go.transform.localPosition = monsterInBattle.instance.location[i];
                 go.GetComponent<monsterIconUI>().index = i;
-                go.GetComponent<monsterIconUI>().theMonster = me;
+                go.GetComponent<monsterIconUI>().theMonster = new monsterClass(me);
                 go.GetComponent<monsterIconUI>().setInfo();
                 go.GetComponent<monsterIconUI>().addPassive();
                 monsterInBattle.instance.monsterIconList.Insert(i, go.GetComponent<monsterIconUI>());

@@ -186,7 +186,7 @@ public class petSkill : MonoBehaviour
 
         trigger = true;
         if (ef.cond != "")
-            trigger = triggerMControl.conditionJudge(ef, monsterStage.currentMonster);
+            trigger = triggerPControl.conditionJudge(ef, petStage.currentPet, monsterInBattle.instance.targetMonster);
 
         if (!trigger) return;
         action(petStage.currentPet, ef, monsterInBattle.instance.targetMonster);
