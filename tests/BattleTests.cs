@@ -11,10 +11,11 @@ public class BattleTests
     List<cardDrag> hand => handField.instance.cardList;
 
     // a new game to the map, then a monster brick opened and clicked, as the player does
-    void Battle(int seed = 1)
+    void Battle(int seed = 1, System.Action beforeBattle = null)
     {
         g = new TestGame(seed);
         g.NewGame();
+        beforeBattle?.Invoke();
         for (int i = 0; ; i++)
         {
             brickAll b = TestGame.Get<brickAll>(i);
@@ -70,7 +71,9 @@ public class BattleTests
     [Fact]
     public void BattleStarts()
     {
-        Battle();
+        cardInformation inherent = null;
+        Battle(1, () => deckManager.deck.Add(inherent = new cardInformation(loadJson.allCard.allCardInformation.Find(c => c.inherent))));
+        Assert.Contains(hand, c => c.myUIcard.card.ID == inherent.ID);
         Assert.Equal(monsterManager.mList.Count, monsterInBattle.instance.monsterIconList.Count);
         Assert.True(allBrickData.inBattle);
         Assert.Equal(deckManager.deck.Count, hand.Count + deckManager.drawDeck.Count);
