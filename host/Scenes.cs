@@ -31,7 +31,7 @@ public static partial class Scenes
             case "AllCardShow": AllCardShow(); break;
             default: throw new ArgumentException("no scene " + scene);
         }
-        foreach (GameObject go in canvas.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList()) fill(go);
+        foreach (GameObject go in canvas.gameObject.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).ToList()) fill(go);
     }
 
     // an object under parent (the Canvas if null) carrying the given components

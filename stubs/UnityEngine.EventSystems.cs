@@ -4,7 +4,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public GameObject pointerEnter;
-        public Vector2 position;
     }
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }

@@ -3,24 +3,22 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        public Color color = Color.white;
+        public Color color = new Color(1, 1, 1, 1);
         public RectTransform rectTransform { get { return gameObject.transform; } }
     }
-    public class MaskableGraphic : Graphic { }
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
     }
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
     }
-    public class Selectable : Behaviour { }
-    public class Slider : Selectable
+    public class Slider : Behaviour
     {
         public float value;
     }
-    public class Toggle : Selectable
+    public class Toggle : Behaviour
     {
         public bool isOn;
     }

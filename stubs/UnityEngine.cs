@@ -22,10 +22,8 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object u ? this == u : (o == null && IsNull(this)); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         // Unity's rule: a destroyed object, or a component that no GameObject carries (made with new), is null
         static bool IsNull(Object o)
@@ -42,7 +40,6 @@ namespace UnityEngine
             if (original is Component comp) return (T)(Object)copy.GetComponent(comp.GetType());
             return (T)(Object)copy;
         }
-        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
@@ -121,8 +118,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, list, includeInactive);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objects)
@@ -138,10 +133,7 @@ namespace UnityEngine
         public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
     }
 
     public class Transform : Component, IEnumerable
@@ -158,25 +150,8 @@ namespace UnityEngine
             parentTransform = p;
             if (p != null) p.children.Add(this);
         }
-        // world position: local positions added up the chain (no rotation or scale here)
-        public Vector3 position
-        {
-            get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-            set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
-        }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.gameObject.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null) return;
@@ -185,19 +160,12 @@ namespace UnityEngine
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 
-    public class RectTransform : Transform
-    {
-        public Vector2 sizeDelta;
-    }
+    public class RectTransform : Transform { }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class Coroutine
     {
@@ -225,42 +193,29 @@ namespace UnityEngine
             Engine.Step(co);
             return co;
         }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
         public void Invoke(string methodName, float time) { Engine.invokes.Add((this, methodName, Engine.time + time)); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 
     public struct Vector2
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-        public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 v && this == v; }
-        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Color
@@ -268,24 +223,13 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-        public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-        public static bool operator !=(Color x, Color y) { return !(x == y); }
-        public override bool Equals(object o) { return o is Color c && this == c; }
-        public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode(); }
-        public override string ToString() { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
     }
 
     public struct Color32
     {
         public byte r, g, b, a;
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32((byte)Math.Round(c.r * 255), (byte)Math.Round(c.g * 255), (byte)Math.Round(c.b * 255), (byte)Math.Round(c.a * 255));
-        }
     }
 
     public static class Time
@@ -299,14 +243,14 @@ namespace UnityEngine
         static System.Random random = new System.Random();
         public static void InitState(int seed) { random = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+        // max included, as Unity's
+        public static float Range(float min, float max) { return min + random.Next(0, 1 << 24) / (float)((1 << 24) - 1) * (max - min); }
     }
 
     public static class Debug
     {
         public static bool quiet = true;
         public static void Log(object message) { if (!quiet) Console.Error.WriteLine(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     public static class Application
@@ -317,7 +261,7 @@ namespace UnityEngine
         public static void Quit() { quitting?.Invoke(); }
     }
 
-    public enum KeyCode { Escape, Space, Return }
+    public enum KeyCode { Space }
 
     public static class Input
     {
@@ -385,7 +329,8 @@ namespace UnityEngine
     {
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            Vector3 p = rect.position;
+            Vector3 p = rect.localPosition;
+            for (Transform t = rect.parent; t != null; t = t.parent) p = p + t.localPosition;
             localPoint = new Vector2(screenPoint.x - p.x, screenPoint.y - p.y);
             return true;
         }
@@ -467,12 +412,12 @@ namespace UnityEngine
             time += frameTime * Time.timeScale;
             foreach (MonoBehaviour m in behaviours.ToList())
             {
-                if (m.destroyed || !m.awoken || m.started || !m.enabled || !m.gameObject.activeInHierarchy) continue;
+                if (m.destroyed || !m.awoken || m.started || !m.gameObject.activeInHierarchy) continue;
                 m.started = true;
                 CallMessage(m, "Start");
             }
             foreach (MonoBehaviour m in behaviours.ToList())
-                if (!m.destroyed && m.started && m.enabled && m.gameObject.activeInHierarchy) CallMessage(m, "Update");
+                if (!m.destroyed && m.started && m.gameObject.activeInHierarchy) CallMessage(m, "Update");
             foreach (Coroutine co in coroutines.ToList())
                 if (coroutines.Contains(co) && co.waitUntil <= time) Step(co);
             foreach (var inv in invokes.ToList())
@@ -552,7 +497,6 @@ namespace UnityEngine
             GameObject go = new GameObject(source.name) { tag = source.tag, active = source.active };
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localScale = source.transform.localScale;
-            go.transform.sizeDelta = source.transform.sizeDelta;
             go.transform.SetParent(parent);
             map[source] = go;
             map[source.transform] = go.transform;
@@ -567,8 +511,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
-                    if (t.Namespace == "UnityEngine" && !f.IsPublic) continue;
+                    if (f.IsNotSerialized || !f.IsPublic) continue;
                     object v = f.GetValue(from);
                     // as Unity: plain classes and dictionaries are not copied, the copy keeps its own
                     if (v != null && !f.FieldType.IsValueType && !(v is string || v is Object || v is Array || v is IList)) continue;
