@@ -59,7 +59,7 @@ public class Host
             // a scene loaded at the end of the frame starts in the next one, as in Unity
             int before = loads;
             Engine.Frame();
-            if (loads != before) Engine.Frame();
+            while (loads != before) { before = loads; Engine.Frame(); }
             return result;
         });
     }
@@ -104,18 +104,42 @@ public class Host
         return live[index];
     }
 
+    // Type[i].method args, or Type[i].field.method args: a button wired to a method of the component
+    // or of an object it names (a close button wired to a panel's SetActive)
     static string Call(string target, string[] args)
     {
-        int dot = target.LastIndexOf('.');
-        (Type type, int index) = Parse(target.Substring(0, dot));
-        string name = target.Substring(dot + 1);
+        string[] parts = target.Split('.');
+        Type type = Parse(parts[0]).Item1;
+        object self = null;
+        if (parts.Length > 2) { self = Walk(Find(parts[0]), parts); type = self.GetType(); }
+        string name = parts[parts.Length - 1];
         MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
             .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
         if (m == null) throw new ArgumentException("no method " + type.Name + "." + name + " with " + args.Length + " arguments");
-        object self = m.IsStatic ? null : Find(target.Substring(0, dot));
+        if (!m.IsStatic && self == null) self = Find(parts[0]);
         object[] values = m.GetParameters().Select((p, i) => ToValue(args[i], p.ParameterType)).ToArray();
         object r = m.Invoke(self, values);
         return m.ReturnType == typeof(void) ? "" : Convert.ToString(r, CultureInfo.InvariantCulture);
+    }
+
+    // the object named by parts[1 .. last-1], starting from target
+    static object Walk(object target, string[] parts)
+    {
+        for (int i = 1; i < parts.Length - 1; i++)
+        {
+            MemberInfo m = Member(target.GetType(), parts[i]);
+            target = m is FieldInfo f ? f.GetValue(target) : ((PropertyInfo)m).GetValue(target);
+        }
+        return target;
+    }
+
+    static MemberInfo Member(Type t, string name)
+    {
+        FieldInfo f = t.GetField(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+        if (f != null) return f;
+        PropertyInfo p = t.GetProperty(name);
+        if (p == null) throw new ArgumentException("no member " + name + " in " + t.Name);
+        return p;
     }
 
     static object ToValue(string value, Type type)
@@ -129,17 +153,10 @@ public class Host
     static void Set(string path, string value)
     {
         string[] parts = path.Split('.');
-        object target = Find(parts[0]);
-        for (int i = 1; i < parts.Length; i++)
-        {
-            Type t = target.GetType();
-            FieldInfo f = t.GetField(parts[i], BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
-            PropertyInfo p = f == null ? t.GetProperty(parts[i]) : null;
-            if (f == null && p == null) throw new ArgumentException("no member " + parts[i] + " in " + t.Name);
-            if (i < parts.Length - 1) { target = f != null ? f.GetValue(target) : p.GetValue(target); continue; }
-            if (f != null) f.SetValue(target, ToValue(value, f.FieldType));
-            else p.SetValue(target, ToValue(value, p.PropertyType));
-        }
+        object target = Walk(Find(parts[0]), parts);
+        MemberInfo m = Member(target.GetType(), parts[parts.Length - 1]);
+        if (m is FieldInfo f) f.SetValue(target, ToValue(value, f.FieldType));
+        else ((PropertyInfo)m).SetValue(target, ToValue(value, ((PropertyInfo)m).PropertyType));
     }
 
     static void Pointer(GameObject go, params string[] steps)
