@@ -99,7 +99,7 @@ public class Host
     {
         (Type type, int index) = Parse(spec);
         List<Component> live = Engine.AllObjects().Where(o => o.activeInHierarchy)
-            .SelectMany(o => o.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == o && type.IsInstanceOfType(c))).ToList();
+            .SelectMany(o => o.components.Where(c => type.IsInstanceOfType(c))).ToList();
         if (index >= live.Count) throw new ArgumentException("no live " + type.Name + "[" + index + "] (" + live.Count + " live)");
         return live[index];
     }
@@ -163,7 +163,7 @@ public class Host
     {
         PointerEventData data = new PointerEventData { pointerEnter = go };
         foreach (string step in steps)
-            foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go))
+            foreach (Component c in go.components.ToList())
             {
                 if (step == "down" && c is IPointerDownHandler d) d.OnPointerDown(data);
                 if (step == "up" && c is IPointerUpHandler u) u.OnPointerUp(data);

@@ -72,7 +72,7 @@ public static partial class Scenes
 
     public static void fill(GameObject go)
     {
-        foreach (Component c in go.GetComponentsInChildren<Component>(true).Where(x => x.gameObject == go).ToList())
+        foreach (Component c in go.components.ToList())
         {
             if (c.GetType().Assembly != typeof(mainMenuControl).Assembly) continue;
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))

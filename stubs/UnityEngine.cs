@@ -8,6 +8,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
+// the host reads an object's own components (GameObject.components)
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Host")]
+
 namespace UnityEngine
 {
     public class Object
@@ -343,7 +346,7 @@ namespace UnityEngine
         public static float time;
         public static bool loading, buildingAssets;
         public static Action<string> sceneBuilder;
-        public static string pendingScene;
+        internal static string pendingScene;
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
@@ -390,7 +393,7 @@ namespace UnityEngine
         }
         internal static void StopCoroutinesTree(GameObject go)
         {
-            coroutines.RemoveAll(c => c.owner.gameObject == go || IsChildOf(c.owner.transform, go.transform));
+            coroutines.RemoveAll(c => IsChildOf(c.owner.transform, go.transform));
         }
         static bool IsChildOf(Transform t, Transform root)
         {
@@ -429,7 +432,7 @@ namespace UnityEngine
             EndOfFrame();
         }
 
-        public static void EndOfFrame()
+        static void EndOfFrame()
         {
             foreach (var d in destroyQueue.ToList())
             {
@@ -454,8 +457,8 @@ namespace UnityEngine
             foreach (Component c in go.components) c.destroyed = true;
             go.transform.SetParent(null);
             objects.Remove(go);
-            behaviours.RemoveAll(m => m.gameObject == go);
-            coroutines.RemoveAll(c => c.owner.gameObject == go);
+            behaviours.RemoveAll(m => ReferenceEquals(m.gameObject, go));
+            coroutines.RemoveAll(c => ReferenceEquals(c.owner.gameObject, go));
         }
 
         internal static void Step(Coroutine co)
