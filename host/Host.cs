@@ -40,6 +40,8 @@ public class Host
         return Catch(() =>
         {
             string result = "";
+            // as in Unity, the Starts still pending run before input reaches any object
+            if (words[0] is "call" or "set" or "click" or "hold" or "drag") Engine.StartPending();
             switch (words[0])
             {
                 case "call": result = Call(words[1], words.Skip(2).ToArray()); break;
@@ -50,8 +52,12 @@ public class Host
                     Wait(0.6f);
                     Pointer(Find(words[1]).gameObject, "up");
                     break;
-                case "drag": Pointer(Find(words[1]).gameObject, "down", "begin", "drag", "end", "up"); break;
-                case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return "";
+                case "drag":
+                    // let go at screen point x y (Input.mousePosition), or at 0 0, the middle of the screen
+                    Input.mousePosition = words.Length > 3 ? new Vector3(ToFloat(words[2]), ToFloat(words[3]), 0) : Vector3.zero;
+                    Pointer(Find(words[1]).gameObject, "down", "begin", "drag", "end", "up");
+                    break;
+                case "wait": Wait(ToFloat(words[1])); return "";
                 case "show": result = Show(); break;
                 case "scene": return sceneName;
                 default: return "unknown command: " + words[0];
@@ -73,6 +79,8 @@ public class Host
             return "error: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
         }
     }
+
+    static float ToFloat(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
     public static void Wait(float seconds)
     {

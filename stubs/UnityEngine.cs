@@ -353,10 +353,10 @@ namespace UnityEngine
         internal static List<(MonoBehaviour, string, float)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static List<(Object, float)> destroyQueue = new List<(Object, float)>();
 
-        // src/Assets when run from anywhere under the checkout
+        // src/Assets when run from anywhere under the checkout: the current folder's first, then the program's
         internal static string FindDataPath()
         {
-            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+            foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                 for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir))
                     if (Directory.Exists(Path.Combine(dir, "src", "Assets"))) return Path.Combine(dir, "src", "Assets");
             return "Assets";
@@ -409,16 +409,22 @@ namespace UnityEngine
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
-        // one frame: Start, Update, coroutines, Invoke, delayed Destroy, then a pending scene load
-        public static void Frame()
+        // Start of the behaviours that are awake and not started: as in Unity, before the frame's input and Updates
+        public static void StartPending()
         {
-            time += frameTime * Time.timeScale;
             foreach (MonoBehaviour m in behaviours.ToList())
             {
                 if (m.destroyed || !m.awoken || m.started || !m.gameObject.activeInHierarchy) continue;
                 m.started = true;
                 CallMessage(m, "Start");
             }
+        }
+
+        // one frame: Start, Update, coroutines, Invoke, delayed Destroy, then a pending scene load
+        public static void Frame()
+        {
+            time += frameTime * Time.timeScale;
+            StartPending();
             foreach (MonoBehaviour m in behaviours.ToList())
                 if (!m.destroyed && m.started && m.gameObject.activeInHierarchy) CallMessage(m, "Update");
             foreach (Coroutine co in coroutines.ToList())

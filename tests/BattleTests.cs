@@ -106,7 +106,17 @@ public class BattleTests
         Assert.Equal(cards, hand.Count);
     }
 
-    // J24: a drag plays a card it can pay for; too dear, it goes back to hand
+    // the first drag right after entering a battle: the cards just drawn are started before input reaches them
+    [Fact]
+    public void FirstDragInABattle()
+    {
+        Battle();
+        cardDrag first = TestGame.Get<cardDrag>();
+        g.Run("drag cardDrag[0]");
+        Assert.DoesNotContain(first, hand);
+    }
+
+    // J24: a drag plays a card it can pay for; let go low or too dear, it goes back to hand
     [Fact]
     public void CardIsPlayedByDrag()
     {
@@ -121,6 +131,10 @@ public class BattleTests
         Assert.Equal(gold, hero.gold);
 
         hero.theHero.currentMP = 3;
+        g.Run("drag cardDrag[" + (hand.Count - 1) + "] 0 -400", "wait 1");
+        Assert.Equal(cards + 1, hand.Count);
+        Assert.Equal(3, hero.theHero.currentMP);
+        Assert.Equal(gold, hero.gold);
         g.Run("drag cardDrag[" + (hand.Count - 1) + "]", "wait 1");
         Assert.Equal(cards, hand.Count);
         Assert.Equal(1, hero.theHero.currentMP);
