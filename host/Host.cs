@@ -87,28 +87,32 @@ public class Host
         for (float t = 0; t < seconds - 1e-4f; t += Engine.frameTime) Engine.Frame();
     }
 
-    // "Type" or "Type[i]": the type from the game, and the i-th live instance of it
-    static Type GameType(string name)
+    // a type from the game (or Unity's), by name
+    static Type GameType(string name, bool required = true)
     {
         Type t = typeof(mainMenuControl).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType(name)
             ?? typeof(Text).Assembly.GetTypes().FirstOrDefault(x => x.Name == name);
-        if (t == null) throw new ArgumentException("no type " + name);
+        if (t == null && required) throw new ArgumentException("no type " + name);
         return t;
     }
 
-    static (Type, int) Parse(string spec)
+    // "name" or "name[i]": the name and the index
+    static (string, int) Parse(string spec)
     {
         int index = 0, b = spec.IndexOf('[');
         if (b >= 0) { index = int.Parse(spec.Substring(b + 1, spec.IndexOf(']') - b - 1)); spec = spec.Substring(0, b); }
-        return (GameType(spec), index);
+        return (spec, index);
     }
 
+    // "Type[i]": the i-th live instance of the type; else "name[i]": the i-th live object of that name (a toggle), by its Transform
     public static Component Find(string spec)
     {
-        (Type type, int index) = Parse(spec);
-        List<Component> live = Engine.AllObjects().Where(o => o.activeInHierarchy)
-            .SelectMany(o => o.components.Where(c => type.IsInstanceOfType(c))).ToList();
-        if (index >= live.Count) throw new ArgumentException("no live " + type.Name + "[" + index + "] (" + live.Count + " live)");
+        (string name, int index) = Parse(spec);
+        Type type = GameType(name, false);
+        IEnumerable<GameObject> active = Engine.AllObjects().Where(o => o.activeInHierarchy);
+        List<Component> live = type != null ? active.SelectMany(o => o.components.Where(c => type.IsInstanceOfType(c))).ToList()
+            : active.Where(o => o.name == name).Select(o => (Component)o.transform).ToList();
+        if (index >= live.Count) throw new ArgumentException("no live " + name + "[" + index + "] (" + live.Count + " live)");
         return live[index];
     }
 
@@ -117,7 +121,7 @@ public class Host
     static string Call(string target, string[] args)
     {
         string[] parts = target.Split('.');
-        Type type = Parse(parts[0]).Item1;
+        Type type = GameType(Parse(parts[0]).Item1);
         object self = null;
         if (parts.Length > 2) { self = Walk(Find(parts[0]), parts); type = self.GetType(); }
         string name = parts[parts.Length - 1];

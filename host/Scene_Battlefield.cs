@@ -84,7 +84,7 @@ public static partial class Scenes
         BattleUIcontrol ui = add<BattleUIcontrol>();
         ui.damageText = prefab("damageText", typeof(Text));
         add<particleControl>();
-        add<musicControl>().musicType = 3;
+        music(3);
 
         buffpassiveInfoUI bp = add<buffpassiveInfoUI>();
         bp.buffpassivePanel = obj("buffpassivePanel", bp.transform);
@@ -97,7 +97,7 @@ public static partial class Scenes
         ci.card = obj("card", cp, typeof(cardInBattleUI)).GetComponent<cardInBattleUI>();
         ci.tip = obj("tip", cp, typeof(Text)).GetComponent<Text>();
         ci.description = obj("description", cp);
-        ci.upToggle = obj("upToggle", cp, typeof(Toggle)).GetComponent<Toggle>();
+        ci.upToggle = toggle("upToggle", cp, on => ci.showUpCard());
 
         bottomInfoUI b = add<bottomInfoUI>();
         heroInfoUI hi = obj("heroInfoPanel", b.transform, typeof(heroInfoUI)).GetComponent<heroInfoUI>();

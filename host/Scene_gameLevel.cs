@@ -92,8 +92,9 @@ public static partial class Scenes
         cardTipsUI c = add<cardTipsUI>();
         c.cardTipsPanel = obj("cardTipsPanel", c.transform);
         into(c.cardTipsPanel);
+        c.upToggle.onValueChanged += on => c.showUpCard();
 
-        add<musicControl>().musicType = 2;
+        music(2);
     }
 
     // a brick prefab: brickAll (mask1 on, mask2 and mask3 off) and the given components

@@ -63,6 +63,33 @@ public static partial class Scenes
         finally { Engine.buildingAssets = false; }
     }
 
+    // a toggle under parent (off), wired as the scene wires it: every change calls changed with the new value
+    public static Toggle toggle(string name, Transform parent, Action<bool> changed)
+    {
+        Toggle t = obj(name, parent, typeof(Toggle)).GetComponent<Toggle>();
+        t.onValueChanged += changed;
+        return t;
+    }
+
+    // a tab: a toggle of the group (under it) that starts its method when it turns on
+    public static Toggle tab(string name, ToggleGroup group, Action turnedOn)
+    {
+        Toggle t = toggle(name, group.transform, on => { if (on) turnedOn(); });
+        t.group = group;
+        return t;
+    }
+
+    // the scene's music; its music and sound toggles (on, as made) start changeMusic and changeVoice
+    static void music(int musicType)
+    {
+        musicControl m = add<musicControl>();
+        m.musicType = musicType;
+        fill(m.gameObject);
+        m.mt.isOn = m.vt.isOn = true;
+        m.mt.onValueChanged += on => m.changeMusic();
+        m.vt.onValueChanged += on => m.changeVoice();
+    }
+
     public static List<Sprite> sprites(int count)
     {
         List<Sprite> list = new List<Sprite>();
@@ -111,8 +138,7 @@ public static partial class Scenes
         fill(m.gameObject);
         m.newGamePanel.SetActive(false);
         m.settingPanel.SetActive(false);
-        musicControl music = add<musicControl>();
-        music.musicType = 1;
+        music(1);
     }
 
     static void gameStart()

@@ -1,4 +1,9 @@
 // Stand-in for Unity's UI (UnityEngine.UI): the controls' values only, nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.EventSystems;
+
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
@@ -18,8 +23,35 @@ namespace UnityEngine.UI
     {
         public float value;
     }
-    public class Toggle : Behaviour
+    // a change of isOn calls onValueChanged with the new value (the scene wires it to a method); turned on,
+    // it turns the others of its group off; a click turns it on, or flips it outside a group
+    public class Toggle : Behaviour, IPointerClickHandler
     {
-        public bool isOn;
+        bool on;
+        ToggleGroup toggleGroup;
+        public Action<bool> onValueChanged;
+
+        public ToggleGroup group
+        {
+            get { return toggleGroup; }
+            set { toggleGroup?.toggles.Remove(this); toggleGroup = value; value?.toggles.Add(this); }
+        }
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value) return;
+                on = value;
+                if (on && group != null)
+                    foreach (Toggle t in group.toggles.ToList()) if (t != this) t.isOn = false;
+                onValueChanged?.Invoke(on);
+            }
+        }
+        public void OnPointerClick(PointerEventData eventData) { if (group == null || !isOn) isOn = !isOn; }
+    }
+    public class ToggleGroup : Behaviour
+    {
+        internal List<Toggle> toggles = new List<Toggle>();
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // J5 card book, J6 history, J7 music and sound, J10 game end
@@ -21,16 +22,24 @@ public class MetaTests : IDisposable
         return content.Cast<Transform>().Select(t => t.GetComponent<T>()).ToList();
     }
 
-    // J5: book lists profession 1's cards; a card's tips show it and, with the toggle, its upgrade; back
+    // the cards the book lists for profession p, quality q (0 = all): without the upgrade toggle the base
+    // cards (gold ones and those with an upgrade), with it the final ones (no further upgrade)
+    static List<string> BookCards(int p, int q, bool up)
+    {
+        return loadJson.allCard.allCardInformation
+            .Where(c => c.profession == p && (q == 0 || c.quality == q) && (up ? c.up == "" : c.quality == 3 || c.up != ""))
+            .Select(c => c.ID).ToList();
+    }
+
+    // J5: the book opens on profession 1's cards of every quality; a card's tips show it and, with the toggle, its upgrade; back
     [Fact]
     public void CardBook()
     {
         TestGame g = new TestGame();
-        g.Run("call mainMenuControl.book", "call UIcontrol.switchBottomToggle card", "call UIcontrol.switchProfessionToggle 1");
+        g.Run("call mainMenuControl.book");
         Assert.Equal("AllCardShow", g.Run("scene"));
         List<UIcard> cards = Shown<UIcard>(UIcontrol.instance.cardContent);
-        Assert.NotEmpty(cards);
-        Assert.All(cards, c => Assert.Equal(1, c.card.profession));
+        Assert.Equal(BookCards(1, 0, false), cards.Select(c => c.card.ID));
 
         UIcard c = cards.First(x => x.card.up != "" && x.card.tips != "");
         g.Run("call UIcard[" + cards.IndexOf(c) + "].showTips");
@@ -40,34 +49,49 @@ public class MetaTests : IDisposable
         Assert.StartsWith(c.card.tips.Split(',')[0] + "  ", tips.tip.text);
         Assert.True(tips.upToggle.gameObject.activeSelf);
 
-        g.Run("set cardTipsUI.upToggle.isOn true", "call cardTipsUI.showUpCard");
+        g.Run("click upToggle");
         Assert.Equal(c.card.up, tips.card.card.ID);
         Assert.Contains("+", tips.card.cardName.text);
-        g.Run("set cardTipsUI.upToggle.isOn false", "call cardTipsUI.showUpCard");
+        g.Run("click upToggle");
         Assert.Equal(c.card.ID, tips.card.card.ID);
 
         g.Run("call UIcontrol.back");
         Assert.Equal("mainMenu", g.Run("scene"));
     }
 
-    // the book's card list: by profession and quality (0 = all); without the upgrade toggle the base
-    // cards (gold ones and those with an upgrade), with it the final ones (no further upgrade)
+    // the book's card list by the profession, quality and upgrade toggles
     [Fact]
     public void CardBookFilters()
     {
         TestGame g = new TestGame();
-        g.Run("call mainMenuControl.book", "call UIcontrol.switchBottomToggle card");
+        g.Run("call mainMenuControl.book");
         foreach (int p in new[] { 1, 2 })
             foreach (bool up in new[] { false, true })
                 for (int q = 0; q <= 3; q++)
                 {
-                    g.Run("call UIcontrol.switchProfessionToggle " + p, "set UIcontrol.isUpToggle.isOn " + up,
-                        "call UIcontrol.switchCardQualityToggle " + q);
-                    List<string> expected = loadJson.allCard.allCardInformation
-                        .Where(c => c.profession == p && (q == 0 || c.quality == q) && (up ? c.up == "" : c.quality == 3 || c.up != ""))
-                        .Select(c => c.ID).ToList();
-                    Assert.Equal(expected, Shown<UIcard>(UIcontrol.instance.cardContent).Select(c => c.card.ID));
+                    g.Run("click p" + p + "Toggle", q == 0 ? "click allQualityToggle" : "click quality" + q + "Toggle");
+                    if (UIcontrol.instance.isUpToggle.isOn != up) g.Run("click isUpToggle");
+                    Assert.Equal(BookCards(p, q, up), Shown<UIcard>(UIcontrol.instance.cardContent).Select(c => c.card.ID));
                 }
+    }
+
+    // a toggle turned on turns the others of its group off: quality 2 then profession 2 lists all of profession 2's
+    // cards (switchProfessionToggle turns "all" on again); clicking the one that is on changes nothing
+    [Fact]
+    public void ToggleGroups()
+    {
+        TestGame g = new TestGame();
+        bool on(string toggle) { return Host.Find(toggle).GetComponent<Toggle>().isOn; }
+        g.Run("call mainMenuControl.book", "click quality2Toggle");
+        Assert.False(on("allQualityToggle"));
+        Assert.Equal(BookCards(1, 2, false), Shown<UIcard>(UIcontrol.instance.cardContent).Select(c => c.card.ID));
+        g.Run("click p2Toggle");
+        Assert.True(on("allQualityToggle"));
+        Assert.False(on("quality2Toggle"));
+        Assert.False(on("p1Toggle"));
+        Assert.Equal(BookCards(2, 0, false), Shown<UIcard>(UIcontrol.instance.cardContent).Select(c => c.card.ID));
+        g.Run("click p2Toggle");
+        Assert.True(on("p2Toggle"));
     }
 
     // the book's equipment: the profession's gold items, its suit items (one per suit, attrID 10); the toggle picks the list
@@ -79,7 +103,7 @@ public class MetaTests : IDisposable
         UIcontrol u = UIcontrol.instance;
         foreach (int p in new[] { 1, 2 })
         {
-            g.Run("call UIcontrol.switchBottomToggle equip", "call UIcontrol.switchProfessionToggle " + p);
+            g.Run("click equipToggle", "click p" + p + "Toggle");
             List<equipmentInformation> all = loadJson.allEquipment.allEquipmentInformation;
             Assert.Equal(all.Where(e => e.profession == p && e.quality == 3).Select(e => e.name),
                 Shown<goldEquipmentInShow>(u.equipContent).Select(e => e.name.text));
@@ -88,7 +112,7 @@ public class MetaTests : IDisposable
         }
         Assert.NotEmpty(Shown<greenEquipmentInShow>(u.suitContent));
         Assert.Contains("件套:", Shown<greenEquipmentInShow>(u.suitContent)[0].des.text);
-        g.Run("call UIcontrol.switchEquipQualityToggle false");
+        g.Run("click suitEquipToggle");
         Assert.True(u.suitContent.parent.gameObject.activeSelf);
         Assert.False(u.equipContent.parent.gameObject.activeSelf);
     }
@@ -106,16 +130,16 @@ public class MetaTests : IDisposable
         g.host = new Host(g.folder);
         TestGame.Ok(g.host.Start());
 
-        g.Run("call mainMenuControl.book", "call UIcontrol.switchBottomToggle history");
+        g.Run("call mainMenuControl.book", "click historyToggle");
         Assert.Contains("storeContent/storeInShow(Clone)/name: 德鲁伊", g.Run("show"));
         g.Run("click storeInShow[0]");
         UIcontrol u = UIcontrol.instance;
         Assert.False(u.hListUI.activeSelf);
         Assert.Contains("characterPanel/hp: 生命：" + hero.theHero.basicHP, g.Run("show"));
-        g.Run("call UIcontrol.showHistory 2");
+        g.Run("click deckToggle");
         Assert.True(u.deckPanel.activeSelf);
         Assert.Equal(deckManager.deck.Select(c => c.ID), Shown<UIcard>(u.cardContent2).Select(c => c.card.ID));
-        g.Run("call UIcontrol.showHistory 3");
+        g.Run("click equipmentToggle");
         Assert.True(u.equipmentPanel.activeSelf);
         Assert.Single(Shown<goldEquipmentInShow>(u.equipContent2));
         g.Run("call UIcontrol.toHList");
@@ -131,12 +155,10 @@ public class MetaTests : IDisposable
         musicControl m = TestGame.Get<musicControl>();
         Assert.True(m.bgMusic.isPlaying);
         Assert.Equal("voice/主界面", m.bgMusic.clip.name);
-        g.Run("set musicControl.mt.isOn false", "call musicControl.changeMusic",
-            "set musicControl.vt.isOn false", "call musicControl.changeVoice", "call musicControl.playVoice 1");
+        g.Run("click mt", "click vt", "call musicControl.playVoice 1");
         Assert.False(m.bgMusic.isPlaying);
         Assert.False(m.voice.isPlaying);
-        g.Run("set musicControl.mt.isOn true", "call musicControl.changeMusic",
-            "set musicControl.vt.isOn true", "call musicControl.changeVoice", "call musicControl.playVoice 1");
+        g.Run("click mt", "click vt", "call musicControl.playVoice 1");
         Assert.True(m.bgMusic.isPlaying);
         Assert.True(m.voice.isPlaying);
         Assert.Equal("voice/胜利", m.voice.clip.name);
@@ -147,8 +169,7 @@ public class MetaTests : IDisposable
     public void SoundTogglesSurviveARestart()
     {
         TestGame g = new TestGame();
-        g.Run("set musicControl.mt.isOn false", "call musicControl.changeMusic",
-            "set musicControl.vt.isOn false", "call musicControl.changeVoice");
+        g.Run("click mt", "click vt");
         Dispose();
         g.host = new Host(g.folder);
         TestGame.Ok(g.host.Start());
