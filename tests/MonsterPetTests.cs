@@ -103,6 +103,43 @@ public class MonsterPetTests
         g.Run("call monsterStage.monsterTurnStart", "wait 1");
         Assert.Equal(20 + 2 - 3 - 2, m.theMonster.currentHP);
         Assert.Equal(1, m.GetComponent<buffMControl>().buffAll.Find(b => b.type == "poison").attrValue);
+
+        // killed by its bleed, it takes no poison after
+        m.theMonster.currentHP = 1;
+        m.theMonster.shield = 0;
+        g.Run("call monsterStage.monsterTurnStart", "wait 1");
+        Assert.Equal(1 + 2 - 3, m.theMonster.currentHP);
+        Assert.Equal(1, m.GetComponent<buffMControl>().buffAll.Find(b => b.type == "poison").attrValue);
+    }
+
+    // increasedamage "2" before a hit raises it by that percent: the hero's, a monster's and a pet's passive
+    [Fact]
+    public void PercentIncreaseRaisesDamage()
+    {
+        Battle("m1");
+        monsterIconUI m = monsters[0];
+        petIconUI wolf = Pet("wolf");
+        Effect("inc", "increasedamage", 4, "2", "50");
+        loadJson.allCardEffect.allPassiveAction.Add(new cardEffectInformation { ID = "inc", cond = "", target = 4, actionType = "increasedamage", effectParam1 = "2", effectParam2 = "50" });
+        passiveControl.instance.passiveList = new List<passiveInformation> { Passive("beforeHp-", "1", "inc") };
+        m.GetComponent<passiveMControl>().passiveList = new List<passiveInformation> { Passive("beforeHp-", "1", "inc") };
+        wolf.GetComponent<passivePControl>().passiveList = new List<passiveInformation> { Passive("beforeHp-", "1", "inc") };
+        m.theMonster.basicHP = m.theMonster.currentHP = 500;
+        m.theMonster.currentDEF = m.theMonster.currentThorny = m.theMonster.shield = 0;
+        m.theMonster.currentATK = 10;
+        hero.theHero.currentATK = 10;
+        hero.theHero.currentHIT = 100;
+        hero.theHero.currentCRIT = -1;
+        hero.theHero.currentDEF = 0;
+        wolf.theMonster.currentATK = 10;
+
+        effectExecuteStage.action(new cardEffectInformation { ID = "hit", cond = "", target = 1, actionType = "attack", effectParam1 = "0", effectParam2 = "0" }, m);
+        Assert.Equal(500 - 15, m.theMonster.currentHP);
+        petSkill.attack(wolf, 1, 0, "");
+        Assert.Equal(485 - 15, m.theMonster.currentHP);
+        int hp = hero.theHero.currentHP;
+        monsterSkill.attack(m, 1, 0, "");
+        Assert.Equal(hp - 15, hero.theHero.currentHP);
     }
 
     // J30: in its turn the monster uses a ready skill by weight (here summon), which then cools down
@@ -412,7 +449,7 @@ public class MonsterPetTests
     }
 
     // pets use their skills by weight, their passives fire (girl: +1 MP at turn begin; bear: shield at half HP),
-    // and a pet at 0 HP dies, from a monster's attack or its own bleeding
+    // and a pet at 0 HP dies, from a monster's attack or its own bleeding (then no poison)
     [Fact]
     public void PetSkillsPassivesAndDeath()
     {
@@ -436,9 +473,12 @@ public class MonsterPetTests
         monsterSkill.attack(m, 2, 0, "");
         Assert.DoesNotContain(wolf, pets);
         girl.theMonster.currentHP = 2;
-        girl.GetComponent<buffPControl>().addBuff("blood");
+        buffPControl girlBuffs = girl.GetComponent<buffPControl>();
+        girlBuffs.addBuff("blood");
+        girlBuffs.addPoison("2");
         petStage.currentPet = girl;
         g.Run("call petStage.petTurnStart", "wait 1");
         Assert.Equal(new[] { bear }, pets);
+        Assert.Equal(2, girlBuffs.buffAll.Find(b => b.type == "poison").attrValue);
     }
 }

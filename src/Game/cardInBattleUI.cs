@@ -24,7 +24,10 @@ public class cardInBattleUI : MonoBehaviour
         if (card == null)
             return;
         showDamage();
-        cardEnergy.text = card.energy;
+        if (card.energy != "-X" && int.Parse(card.energy) > 0)
+            cardEnergy.text = "+" + card.energy;
+        else
+            cardEnergy.text = card.energy;
     }
 
     //创建卡牌样式

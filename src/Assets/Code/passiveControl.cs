@@ -83,7 +83,7 @@ public class passiveControl : MonoBehaviour
 
             for (int j = 0; j < passiveActionList.Length; j++)
             {
-
+                cardEffect = new cardEffectInformation();
                 for (int k = 0; k < loadJson.allCardEffect.allPassiveAction.Count; k++)
                 {
                     if (loadJson.allCardEffect.allPassiveAction[k].ID == passiveActionList[j])
@@ -95,7 +95,10 @@ public class passiveControl : MonoBehaviour
 
 
                 if (cardEffect.ID == "")
+                {
                     Debug.Log("cardEffect.ID is Null!");
+                    continue;
+                }
                 trigger = true;
                 if (cardEffect.cond != "")
                     trigger = triggerControl.conditionJudge(cardEffect, monster);

@@ -935,7 +935,7 @@ public class effectAction : MonoBehaviour
         if (cardEffect.effectParam1 == "2")
         {//百分比
 
-            damage = damage * value / 100;
+            damage += damage * value / 100;
         }
     }
     //降伤

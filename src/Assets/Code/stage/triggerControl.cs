@@ -117,7 +117,7 @@ public class triggerControl : MonoBehaviour
     public static void trigger4()//概率判断
     {
         int.TryParse(condParam, out int h);
-        if (UnityEngine.Random.Range(0, 100) > h)//概率没到
+        if (UnityEngine.Random.Range(0, 100) >= h)//概率没到
             triggerIS = false;
     }
     public static void trigger5()//蓝量判断

@@ -65,6 +65,7 @@ public class passivePControl : MonoBehaviour
             string[] passiveAE = tempPassiveList[i].actionEffect.Split(',');
             for (int e = 0; e < passiveAE.Length; e++)
             {
+                skillEffect = new cardEffectInformation();
                 for (int k = 0; k < loadJson.allCardEffect.allMonsterSkill.Count; k++)
                 {
                     if (loadJson.allCardEffect.allMonsterSkill[k].ID == passiveAE[e])
@@ -76,6 +77,7 @@ public class passivePControl : MonoBehaviour
                 if (skillEffect.ID == "")
                 {
                     Debug.Log("skillEffect.ID is Null!");
+                    continue;
                 }
                 trigger = true;
                 if (skillEffect.cond != "")

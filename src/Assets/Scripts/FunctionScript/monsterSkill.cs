@@ -65,7 +65,7 @@ public class monsterSkill : MonoBehaviour
         damageUI currentDamageUI = new damageUI();
         monsterClass theMonster = cm.theMonster;
         GameObject cMonster = cm.gameObject;
-        GameObject theTarget = new GameObject();
+        GameObject theTarget = null;
         for(int i= 0; i < targetList.Count; i++)
         {
             theTarget = targetList[i];
@@ -1017,7 +1017,7 @@ public class monsterSkill : MonoBehaviour
         }
         if (skillEffect.effectParam1 == "2")
         {
-            damage = damage * addV / 100;
+            damage += damage * addV / 100;
         }
     }
 

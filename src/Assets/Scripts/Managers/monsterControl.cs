@@ -39,7 +39,8 @@ public class monsterStage : MonoBehaviour
         //撕裂放血
         bleeding();
         //中毒
-        poison();
+        if (currentMonster.theMonster.currentHP > 0)
+            poison();
         yield return new WaitForSeconds(0.8f);
 
         //回合开始判定
@@ -211,7 +212,7 @@ public class monsterStage : MonoBehaviour
                 //随机数，决定是否执行技能
                 int skillTriggerNum = Random.Range(0, weight);
                 //普通攻击
-                if (skillTriggerNum <= attackWeight)
+                if (skillTriggerNum < attackWeight)
                 {
                     attack = true;
                 }
@@ -221,7 +222,7 @@ public class monsterStage : MonoBehaviour
 
                     for (int i = 0; i < tempSkillList.Count; i++)
                     {
-                        if (skillTriggerNum <= tempSkillList[i].weight)
+                        if (skillTriggerNum < tempSkillList[i].weight)
                         {
                             attack = false;
                             BattleUIcontrol.instance.showMSkillName(position, tempSkillList[i].name);

@@ -61,6 +61,7 @@ public class passiveMControl : MonoBehaviour
             string[] passiveAE = tempPassiveList[i].actionEffect.Split(',');
             for (int e = 0; e < passiveAE.Length; e++)
             {
+                skillEffect = new cardEffectInformation();
                 for (int k = 0; k < loadJson.allCardEffect.allMonsterSkill.Count; k++)
                 {
                     if (loadJson.allCardEffect.allMonsterSkill[k].ID == passiveAE[e])
@@ -72,6 +73,7 @@ public class passiveMControl : MonoBehaviour
                 if (skillEffect.ID == "")
                 {
                     Debug.Log("skillEffect.ID is Null!");
+                    continue;
                 }
                 trigger = true;
                 if (skillEffect.cond != "")

@@ -32,7 +32,7 @@ public class triggerPControl : MonoBehaviour
     {
         int p;
         int.TryParse(condParam, out p);
-        if (Random.Range(0, 100) > p)
+        if (Random.Range(0, 100) >= p)
         {
             triggerIS = false;
         }

@@ -563,7 +563,7 @@ public class petSkill : MonoBehaviour
         int.TryParse(skillEffect.effectParam2, out value);
         if (skillEffect.effectParam1 == "1") damage += value;
 
-        if (skillEffect.effectParam1 == "2") damage = damage * value / 100f;
+        if (skillEffect.effectParam1 == "2") damage += damage * value / 100f;
     }
 
     public static void decreasedamage(cardEffectInformation skillEffect)

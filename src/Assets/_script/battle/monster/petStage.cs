@@ -33,7 +33,7 @@ public class petStage : MonoBehaviour
         turnHpPlus();
         yield return new WaitForSeconds(0.4f);
         bleeding();
-        poison();
+        if (currentPet.theMonster.currentHP > 0) poison();
         yield return new WaitForSeconds(0.8f);
 
         if (currentPet != null)
@@ -189,7 +189,7 @@ public class petStage : MonoBehaviour
                 var rd = Random.Range(0, weight);
 
 
-                if (rd <= 5) //普攻
+                if (rd < 5) //普攻
                 {
                     ifAttack = true;
                 }
@@ -197,7 +197,7 @@ public class petStage : MonoBehaviour
                 {
                     rd -= 5;
                     for (var i = 0; i < sl.Count; i++)
-                        if (rd <= sl[i].weight)
+                        if (rd < sl[i].weight)
                         {
                             ifAttack = false;
 
