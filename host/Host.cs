@@ -18,13 +18,9 @@ public class Host
 
     public Host(string saveFolder)
     {
-        if (!string.IsNullOrEmpty(saveFolder))
-        {
-            Directory.CreateDirectory(saveFolder);
-            // the game appends file names to persistentDataPath directly, so point it inside the folder
-            Application.persistentDataPath = Path.Combine(saveFolder, "save");
-        }
-        else Directory.CreateDirectory(Path.GetDirectoryName(Application.persistentDataPath));
+        // as in Unity, persistentDataPath is a folder that exists
+        if (!string.IsNullOrEmpty(saveFolder)) Application.persistentDataPath = saveFolder;
+        Directory.CreateDirectory(Application.persistentDataPath);
         Engine.sceneBuilder = name => { sceneName = name; loads++; Scenes.build(name); };
     }
 

@@ -1,12 +1,12 @@
 // Adapter for the old ExcelDataReader 2.x API (namespace Excel) that the game's table readers call,
 // handing on to the served ExcelDataReader 3.6.0. AsDataSet gives one DataTable per sheet, named
-// after the sheet, with every row (the header rows too) and one column per cell.
+// after the sheet, with every row (the header rows too) and one column per cell; Dispose as the old reader's.
 using System.Data;
 using System.IO;
 
 namespace Excel
 {
-    public interface IExcelDataReader
+    public interface IExcelDataReader : System.IDisposable
     {
         DataSet AsDataSet();
     }
@@ -35,6 +35,8 @@ namespace Excel
                 reader.Dispose();
                 return set;
             }
+
+            public void Dispose() { reader.Dispose(); }
         }
 
         public static IExcelDataReader CreateOpenXmlReader(Stream fileStream)

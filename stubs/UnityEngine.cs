@@ -259,7 +259,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string dataPath = Engine.FindDataPath();
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".cardgame", "save");
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".cardgame");
         public static event Action quitting;
         public static void Quit() { quitting?.Invoke(); }
     }

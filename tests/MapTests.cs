@@ -101,8 +101,8 @@ public class MapTests
         awardInformation a = battleAwardData.awardInfo;
         Assert.Equal((1, map[n].mbc.type, map[n].mbc.level), (a.chapter, a.type, a.level));
         Assert.InRange(battleAwardData.gold, a.gold1 - a.gold2, a.gold1 + a.gold2);
-        Assert.Contains("\"inBattle\":true", File.ReadAllText(Application.persistentDataPath + "allBrickInfo.json"));
-        Assert.Contains("\"mList\":[{", File.ReadAllText(Application.persistentDataPath + "battleMonsterInfo.json"));
+        Assert.Contains("\"inBattle\":true", File.ReadAllText(Application.persistentDataPath + "/allBrickInfo.json"));
+        Assert.Contains("\"mList\":[{", File.ReadAllText(Application.persistentDataPath + "/battleMonsterInfo.json"));
     }
 
     // J15: six priced cards, the discount marked, red when too dear; buying spends gold and adds the card
@@ -270,7 +270,7 @@ public class MapTests
         Assert.NotEqual(stats, LitJson.JsonMapper.ToJson(hero.theHero));
         Assert.Contains(hero.heroEquipment.Concat(hero.knapsack), e => e != null && e.ID == battleAwardData.equipList[2].ID);
         Assert.False(a.awardInfoPanel.activeSelf);
-        Assert.Contains("\"haveAward\":false", File.ReadAllText(Application.persistentDataPath + "battleAward.json"));
+        Assert.Contains("\"haveAward\":false", File.ReadAllText(Application.persistentDataPath + "/battleAward.json"));
     }
 
     // J20: the bottom icons open attributes, the deck and equipment (put on, suits, take off, pages)

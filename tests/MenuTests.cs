@@ -42,7 +42,7 @@ public class MenuTests
         int starters = loadJson.allCard.allCardInformation.Where(c => c.profession == 2).Sum(c => c.initialDeck);
         Assert.Equal(starters, deckManager.deck.Count);
         Assert.All(deckManager.deck, c => Assert.Equal(2, c.profession));
-        Assert.True(File.Exists(Application.persistentDataPath + "heroDeck.json"));
+        Assert.True(File.Exists(Application.persistentDataPath + "/heroDeck.json"));
     }
 
     // J3: the start bonus reveals its parts, then the chosen option applies and the map follows

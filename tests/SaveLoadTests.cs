@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 public class SaveLoadTests
@@ -16,6 +17,7 @@ public class SaveLoadTests
         allBrickData.chapter = 2;
         allBrickData.allBrick[5] = new brickClass { state = 2 };
         saveData.saveAllData();
+        Assert.True(File.Exists(Path.Combine(g.folder, "heroInfo.json")));
 
         hero.theHero.basicHP = 1;
         hero.gold = 0;

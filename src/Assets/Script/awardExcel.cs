@@ -25,8 +25,8 @@ public class awardExcel
     public void readExcel()
     {
         filePath = UnityEngine.Application.dataPath + "/Excel/award.xlsx";
-        FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+        using FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+        using IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
         DataSet result = excelReader.AsDataSet();
         stream.Close();
         int columns = result.Tables["award"].Columns.Count;

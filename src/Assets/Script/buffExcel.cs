@@ -49,8 +49,8 @@ public class buffExcel
     public void readBuffEcxel()
     {
         filePath = UnityEngine.Application.dataPath + "/Excel/buff.xlsx";
-        FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+        using FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+        using IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
         DataSet result = excelReader.AsDataSet();
         stream.Close();
         int columns = result.Tables["buff"].Columns.Count;

@@ -29,8 +29,8 @@ public class cardEffectExcel
     public void readCardEffectEcxel()
     {
         filePath = UnityEngine.Application.dataPath + "/Excel/cardEffect.xlsx";
-        FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+        using FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+        using IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
         DataSet result = excelReader.AsDataSet();
         stream.Close();
         int columns = result.Tables["cardEffect"].Columns.Count;

@@ -73,8 +73,8 @@ public class cardExcel
     public void readCardEcxel()
     {
         filePath = UnityEngine.Application.dataPath + "/Excel/card.xlsx";
-        FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+        using FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+        using IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
         DataSet result = excelReader.AsDataSet();
         stream.Close();
         int columns = result.Tables["card"].Columns.Count;

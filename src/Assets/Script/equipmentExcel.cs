@@ -59,8 +59,8 @@ public class equipmentExcel
     public void readEquipmentEcxel()
     {
         filePath = UnityEngine.Application.dataPath + "/Excel/equipment.xlsx";
-        FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
-        IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
+        using FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+        using IExcelDataReader excelReader = ExcelReaderFactory.CreateOpenXmlReader(stream);
         DataSet result = excelReader.AsDataSet();
         stream.Close();
         int columns = result.Tables["equipment"].Columns.Count;

@@ -14,8 +14,8 @@ public class monsterExcel
         filePath = UnityEngine.Application.dataPath + "/Excel/monster.xlsx";
 
         //打开并操作.xlsx文件
-        System.IO.FileStream fileStream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-        Excel.IExcelDataReader excelDataReader = Excel.ExcelReaderFactory.CreateOpenXmlReader(fileStream);
+        using System.IO.FileStream fileStream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+        using Excel.IExcelDataReader excelDataReader = Excel.ExcelReaderFactory.CreateOpenXmlReader(fileStream);
         System.Data.DataSet dataSet = excelDataReader.AsDataSet();
         fileStream.Close();
 
@@ -172,8 +172,8 @@ public class passiveExcel
         filePath = UnityEngine.Application.dataPath + "/Excel/passive.xlsx";
 
         //打开并操作.xlsx文件
-        System.IO.FileStream fileStream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-        Excel.IExcelDataReader excelDataReader = Excel.ExcelReaderFactory.CreateOpenXmlReader(fileStream);
+        using System.IO.FileStream fileStream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+        using Excel.IExcelDataReader excelDataReader = Excel.ExcelReaderFactory.CreateOpenXmlReader(fileStream);
         System.Data.DataSet dataSet = excelDataReader.AsDataSet();
         fileStream.Close();
 
@@ -303,8 +303,8 @@ public class professionExcel
         filePath = UnityEngine.Application.dataPath + "/Excel/profession.xlsx";
 
         //打开并操作.xlsx文件
-        System.IO.FileStream fileStream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-        Excel.IExcelDataReader excelDataReader = Excel.ExcelReaderFactory.CreateOpenXmlReader(fileStream);
+        using System.IO.FileStream fileStream = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+        using Excel.IExcelDataReader excelDataReader = Excel.ExcelReaderFactory.CreateOpenXmlReader(fileStream);
         System.Data.DataSet dataSet = excelDataReader.AsDataSet();
         fileStream.Close();
 

@@ -198,7 +198,7 @@ public class battleAwardData //打怪胜利后保存的奖励数据
             int quaTmp = int.Parse(Aq[0]) + int.Parse(Aq[1]);
             for(int i = 0;i < 3;i ++)
             {
-                if(Random.Range(0,quaTmp) <= int.Parse(Aq[0]))//出金装
+                if(Random.Range(0,quaTmp) < int.Parse(Aq[0]))//出金装
                 {
                     int r = Random.Range(0,g.Count);//随机得到金装列表编号
                     equipList[i] = g[r];

@@ -72,7 +72,7 @@ public class historyData
     {
         string json;
 
-        string path = Application.persistentDataPath+"history.json";
+        string path = Application.persistentDataPath+"/history.json";
         if(File.Exists(path))
         {File.Delete(path);}
 
@@ -85,7 +85,7 @@ public class historyData
     public static void loadHistory()//读取历史记录
     {
         string json;
-        string path = Application.persistentDataPath+"history.json";
+        string path = Application.persistentDataPath+"/history.json";
         if(File.Exists(path))
         {
             StreamReader sr = new StreamReader(path);

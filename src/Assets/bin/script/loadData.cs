@@ -17,7 +17,7 @@ public class loadData //读取程序保存在本地的自定义数据
         string json;
         string path;
 
-        path = Application.persistentDataPath+"heroInfo.json";
+        path = Application.persistentDataPath+"/heroInfo.json";
         if(File.Exists(path))
         {
             StreamReader sr = new StreamReader(path);
@@ -27,7 +27,7 @@ public class loadData //读取程序保存在本地的自定义数据
             heroInfo = JsonMapper.ToObject<hero>(json);
         }
 
-         path = Application.persistentDataPath+"heroDeck.json";
+         path = Application.persistentDataPath+"/heroDeck.json";
         if(File.Exists(path))
         {
             StreamReader sr = new StreamReader(path);
@@ -37,7 +37,7 @@ public class loadData //读取程序保存在本地的自定义数据
             heroDeck = JsonMapper.ToObject<deckManager>(json);
         }
 
-        path = Application.persistentDataPath+"battleAward.json";
+        path = Application.persistentDataPath+"/battleAward.json";
         if(File.Exists(path))
         {
             StreamReader sr = new StreamReader(path);
@@ -47,7 +47,7 @@ public class loadData //读取程序保存在本地的自定义数据
             battleAward = JsonMapper.ToObject<battleAwardData>(json);
         }
 
-        path = Application.persistentDataPath + "battleMonsterInfo.json";
+        path = Application.persistentDataPath + "/battleMonsterInfo.json";
         if (File.Exists(path))
         {
             StreamReader sr = new StreamReader(path);
@@ -57,7 +57,7 @@ public class loadData //读取程序保存在本地的自定义数据
             battleMonsterInfo = JsonMapper.ToObject<monsterManager>(json);
         }
 
-        path = Application.persistentDataPath + "allBrickInfo.json";
+        path = Application.persistentDataPath + "/allBrickInfo.json";
         if(File.Exists(path))
         {
             StreamReader sr = new StreamReader(path);

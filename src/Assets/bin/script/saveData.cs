@@ -25,7 +25,7 @@ public class saveData //保存数据（因为程序中使用的是类、列表�
     {
         string json;
 
-        string path = Application.persistentDataPath+"heroInfo.json";
+        string path = Application.persistentDataPath+"/heroInfo.json";
         if(File.Exists(path))
         {File.Delete(path);}
 
@@ -40,7 +40,7 @@ public class saveData //保存数据（因为程序中使用的是类、列表�
     {
         string json;
 
-        string path = Application.persistentDataPath+"heroDeck.json";
+        string path = Application.persistentDataPath+"/heroDeck.json";
         if(File.Exists(path))
         {File.Delete(path);}
 
@@ -55,7 +55,7 @@ public class saveData //保存数据（因为程序中使用的是类、列表�
     {
         string json;
 
-        string path = Application.persistentDataPath+"battleAward.json";
+        string path = Application.persistentDataPath+"/battleAward.json";
         if(File.Exists(path))
         {File.Delete(path);}
 
@@ -69,7 +69,7 @@ public class saveData //保存数据（因为程序中使用的是类、列表�
     public static void saveBattleMonster()//保存战斗怪物
     {
         string json;
-        string path = Application.persistentDataPath + "battleMonsterInfo.json";
+        string path = Application.persistentDataPath + "/battleMonsterInfo.json";
         if (File.Exists(path))
         {File.Delete(path);}
 
@@ -84,7 +84,7 @@ public class saveData //保存数据（因为程序中使用的是类、列表�
     {
         string json;
 
-        string path = Application.persistentDataPath+"allBrickInfo.json";
+        string path = Application.persistentDataPath+"/allBrickInfo.json";
         if(File.Exists(path))
         {File.Delete(path);}
 
