@@ -163,8 +163,17 @@ public class Host
         string[] parts = path.Split('.');
         object target = Walk(Find(parts[0]), parts);
         MemberInfo m = Member(target.GetType(), parts[parts.Length - 1]);
-        if (m is FieldInfo f) f.SetValue(target, ToValue(value, f.FieldType));
-        else ((PropertyInfo)m).SetValue(target, ToValue(value, ((PropertyInfo)m).PropertyType));
+        object v = ToValue(value, m is FieldInfo f ? f.FieldType : ((PropertyInfo)m).PropertyType);
+        for (int n = parts.Length - 1; ; n--)
+        {
+            m = Member(target.GetType(), parts[n]);
+            if (m is FieldInfo field) field.SetValue(target, v);
+            else ((PropertyInfo)m).SetValue(target, v);
+            // a struct on the path (a Vector3) is a copy: store it back into what holds it
+            if (n == 1 || !target.GetType().IsValueType) break;
+            v = target;
+            target = Walk(Find(parts[0]), parts.Take(n).ToArray());
+        }
     }
 
     static void Pointer(GameObject go, params string[] steps)

@@ -214,6 +214,14 @@ public class MapTests
         Assert.Contains("Canvas/tipText(Clone): <color=#ffc100>获得 " + deckManager.deck[deck].name + "</color>", g.Run("show"));
         g.Run("wait 1");
         Assert.DoesNotContain("tipText", g.Run("show"));
+
+        // every gold item handed out: the random item is a suit item
+        hero.goldEquipment.Clear();
+        r.rb.badOptions = new[] { 9, 9 };
+        r.rb.goodOptions = new[] { 8, 8 };
+        int items = hero.knapsack.Count + hero.heroEquipment.Count(e => e != null);
+        for (int i = 0; i < 5; i++) g.Run("call randomEventUI.choose b1", "call randomEventUI.choose g1", "call randomEventUI.confirm");
+        Assert.Equal(items + 5, hero.knapsack.Count + hero.heroEquipment.Count(e => e != null));
     }
 
     // J18: type 2 opens chests, each once; the panel closes after three
@@ -356,6 +364,8 @@ public class MapTests
     public void BossOpensWhenEveryColumnHasAFoughtMonster()
     {
         TestGame g = Map();
+        brickAll boss = gameLevelControl.instance.boss.GetComponent<brickAll>();
+        Assert.Equal((true, false, true), (boss.mask1.activeSelf, boss.mask2.activeSelf, boss.mask3.activeSelf));
         for (int c = 0; c < 6; c++)
         {
             Assert.Equal(3, allBrickData.bossBrick.state);
@@ -365,7 +375,8 @@ public class MapTests
         g.Run("call brickAll[24].checkColumnSign");
         Reload(g);
         Assert.All(gameLevelControl.instance.eachColumnSign, s => Assert.True(s.transform.GetChild(0).gameObject.activeSelf));
-        Assert.False(gameLevelControl.instance.boss.GetComponent<brickAll>().mask2.activeSelf);
+        boss = gameLevelControl.instance.boss.GetComponent<brickAll>();
+        Assert.Equal((false, false, false), (boss.mask1.activeSelf, boss.mask2.activeSelf, boss.mask3.activeSelf));
     }
 
     // after the boss's reward: full HP, the next chapter and a new map

@@ -174,7 +174,7 @@ public class gameLevelControl : MonoBehaviour
             //选上状态
             if (go.GetComponent<brickAll>().brick.state == 1)
             {
-                go.GetComponent<brickAll>().mask2.SetActive(false);
+                go.GetComponent<brickAll>().mask1.SetActive(false);
             }
             else if (go.GetComponent<brickAll>().brick.state == 2)
             {
@@ -183,7 +183,7 @@ public class gameLevelControl : MonoBehaviour
             }
             else if (go.GetComponent<brickAll>().brick.state == 3)
             {
-                go.GetComponent<brickAll>().mask2.SetActive(true);
+                go.GetComponent<brickAll>().mask3.SetActive(true);
             }
 
             go.GetComponent<monsterBrick>().mb = allBrickData.bossBrick.mbc;

@@ -103,12 +103,12 @@ public class shopBrick : MonoBehaviour
         }
 
         int r = Random.Range(0, 100);
-        if (r <= discountPercent[0])
+        if (r < discountPercent[0])
         {
             sb.discountIndex = 1;
             sb.cardPrice[1] = (int)(sb.cardPrice[1] * discountRate);
         }
-        else if (discountPercent[0] < r && r <= discountPercent[0] + discountPercent[1])
+        else if (discountPercent[0] <= r && r < discountPercent[0] + discountPercent[1])
         {
             sb.discountIndex = 3;
             sb.cardPrice[3] = (int)(sb.cardPrice[3] * discountRate);

@@ -393,7 +393,7 @@ public class randomEventUI : MonoBehaviour
             case 8:
                 int r8 = UnityEngine.Random.Range(0, 100);
                 equipmentInformation e = new equipmentInformation();
-                if (r8 < goldItemPercent)
+                if (r8 < goldItemPercent && hero.goldEquipment.Count > 0)
                 {
                     r8 = UnityEngine.Random.Range(0, hero.goldEquipment.Count);
                     e = new equipmentInformation(hero.goldEquipment[r8]);

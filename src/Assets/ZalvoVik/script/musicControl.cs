@@ -75,7 +75,7 @@ public class musicControl : MonoBehaviour
                     path = "voice/百科界面";
                     break;
             }
-            if (path == null)
+            if (path == "")
             {
                 return;
             }
