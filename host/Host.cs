@@ -161,18 +161,19 @@ public class Host
     static void Set(string path, string value)
     {
         string[] parts = path.Split('.');
-        object target = Walk(Find(parts[0]), parts);
+        Component root = Find(parts[0]);
+        object target = Walk(root, parts);
         MemberInfo m = Member(target.GetType(), parts[parts.Length - 1]);
         object v = ToValue(value, m is FieldInfo f ? f.FieldType : ((PropertyInfo)m).PropertyType);
-        for (int n = parts.Length - 1; ; n--)
+        for (int n = parts.Length - 1; ; )
         {
-            m = Member(target.GetType(), parts[n]);
             if (m is FieldInfo field) field.SetValue(target, v);
             else ((PropertyInfo)m).SetValue(target, v);
             // a struct on the path (a Vector3) is a copy: store it back into what holds it
-            if (n == 1 || !target.GetType().IsValueType) break;
+            if (--n == 0 || !target.GetType().IsValueType) break;
             v = target;
-            target = Walk(Find(parts[0]), parts.Take(n).ToArray());
+            target = Walk(root, parts.Take(n + 1).ToArray());
+            m = Member(target.GetType(), parts[n]);
         }
     }
 

@@ -32,7 +32,6 @@ namespace Excel
                     }
                     set.Tables.Add(table);
                 } while (reader.NextResult());
-                reader.Dispose();
                 return set;
             }
 
