@@ -56,58 +56,58 @@ public class petStage : MonoBehaviour
 
     public static void turnHpPlus()
     {
-        var d = new damageUI();
-        d.colorType = 2;
-        var ph = currentPet.theMonster.currentTurnHP;
-        if (ph == 0) return;
-        var hi = currentPet.theMonster.currentHP;
-        currentPet.theMonster.currentHP += ph;
+        var dui = new damageUI();
+        dui.colorType = 2;
+        var turnHP = currentPet.theMonster.currentTurnHP;
+        if (turnHP == 0) return;
+        var currentHP = currentPet.theMonster.currentHP;
+        currentPet.theMonster.currentHP += turnHP;
         if (currentPet.theMonster.currentHP > currentPet.theMonster.basicHP)
             currentPet.theMonster.currentHP = currentPet.theMonster.basicHP;
-        currentPet.gameObject.GetComponent<passivePControl>().changeHp(hi,
+        currentPet.gameObject.GetComponent<passivePControl>().changeHp(currentHP,
             currentPet.theMonster.currentHP,
             currentPet.theMonster.basicHP);
-        d.position.Add(currentPet.gameObject.transform.localPosition +
+        dui.position.Add(currentPet.gameObject.transform.localPosition +
                        currentPet.gameObject.transform.parent.localPosition);
-        d.damage.Add(ph);
-        d.type.Add(1);
-        BattleUIcontrol.instance.damageUIList.Add(d);
+        dui.damage.Add(turnHP);
+        dui.type.Add(1);
+        BattleUIcontrol.instance.damageUIList.Add(dui);
     }
 
     public static void bleeding()
     {
-        var bnum = 0;
-        var ifB = false;
+        var attrValue = 0;
+        var hasBlood = false;
         for (var i = 0; i < currentPet.gameObject.GetComponent<buffPControl>().buffAll.Count; i++)
         {
             if (currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].type != "blood") continue;
-            ifB = true;
-            bnum = currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].attrValue;
+            hasBlood = true;
+            attrValue = currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].attrValue;
             break;
         }
 
-        if (ifB)
+        if (hasBlood)
         {
-            var d = new damageUI();
-            var hm = 0;
-            hm = currentPet.theMonster.currentHP;
-            d.position.Add(currentPet.gameObject.transform.localPosition +
+            var dui = new damageUI();
+            var currentHP = 0;
+            currentHP = currentPet.theMonster.currentHP;
+            dui.position.Add(currentPet.gameObject.transform.localPosition +
                            currentPet.gameObject.transform.parent.localPosition);
-            d.damage.Add(bnum);
-            d.type.Add(1);
-            BattleUIcontrol.instance.damageUIList.Add(d);
-            if (currentPet.theMonster.shield <= bnum)
+            dui.damage.Add(attrValue);
+            dui.type.Add(1);
+            BattleUIcontrol.instance.damageUIList.Add(dui);
+            if (currentPet.theMonster.shield <= attrValue)
             {
-                bnum -= currentPet.theMonster.shield;
+                attrValue -= currentPet.theMonster.shield;
                 currentPet.theMonster.shield = 0;
-                currentPet.theMonster.currentHP -= bnum;
-                currentPet.gameObject.GetComponent<passivePControl>().changeHp(hm,
+                currentPet.theMonster.currentHP -= attrValue;
+                currentPet.gameObject.GetComponent<passivePControl>().changeHp(currentHP,
                     currentPet.theMonster.currentHP,
                     currentPet.theMonster.basicHP);
             }
             else
             {
-                currentPet.theMonster.shield -= bnum;
+                currentPet.theMonster.shield -= attrValue;
             }
 
             if (currentPet.theMonster.currentHP <= 0) petControl.instance.petDie(currentPet.gameObject);
@@ -116,39 +116,39 @@ public class petStage : MonoBehaviour
 
     public static void poison()
     {
-        var pnum = 0;
-        var ifP = false;
+        var attrValue = 0;
+        var hasBlood = false;
         for (var i = 0; i < currentPet.gameObject.GetComponent<buffPControl>().buffAll.Count; i++)
         {
             if (currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].type != "poison") continue;
-            ifP = true;
-            pnum = currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].attrValue;
+            hasBlood = true;
+            attrValue = currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].attrValue;
             currentPet.gameObject.GetComponent<buffPControl>().buffAll[i].attrValue -= 1;
             break;
         }
 
-        if (ifP)
+        if (hasBlood)
         {
-            var d = new damageUI();
-            var hm = 0;
-            hm = currentPet.theMonster.currentHP;
-            d.position.Add(currentPet.gameObject.transform.localPosition +
+            var dui = new damageUI();
+            var currentHP = 0;
+            currentHP = currentPet.theMonster.currentHP;
+            dui.position.Add(currentPet.gameObject.transform.localPosition +
                            currentPet.gameObject.transform.parent.localPosition);
-            d.damage.Add(pnum);
-            d.type.Add(1);
-            BattleUIcontrol.instance.damageUIList.Add(d);
-            if (currentPet.theMonster.shield <= pnum)
+            dui.damage.Add(attrValue);
+            dui.type.Add(1);
+            BattleUIcontrol.instance.damageUIList.Add(dui);
+            if (currentPet.theMonster.shield <= attrValue)
             {
-                pnum -= currentPet.theMonster.shield;
+                attrValue -= currentPet.theMonster.shield;
                 currentPet.theMonster.shield = 0;
-                currentPet.theMonster.currentHP -= pnum;
-                currentPet.gameObject.GetComponent<passivePControl>().changeHp(hm,
+                currentPet.theMonster.currentHP -= attrValue;
+                currentPet.gameObject.GetComponent<passivePControl>().changeHp(currentHP,
                     currentPet.theMonster.currentHP,
                     currentPet.theMonster.basicHP);
             }
             else
             {
-                currentPet.theMonster.shield -= pnum;
+                currentPet.theMonster.shield -= attrValue;
             }
 
             if (currentPet.theMonster.currentHP <= 0) petControl.instance.petDie(currentPet.gameObject);
@@ -157,63 +157,63 @@ public class petStage : MonoBehaviour
 
     public static void petAction()
     {
-        var p = currentPet.theMonster;
-        var pPos = currentPet.gameObject.transform.localPosition +
+        var theMonster = currentPet.theMonster;
+        var position = currentPet.gameObject.transform.localPosition +
                    currentPet.gameObject.transform.parent.localPosition;
         currentPet.gameObject.GetComponent<RectTransform>().DOShakeScale(0.1f, 1.0f, 0, 0f);
         var weight = attackWeight;
         var ifAttack = true;
-        if (p.skillList.Count > 0) //技能list大于0
+        if (theMonster.skillList.Count > 0) //技能list大于0
         {
-            var sl = new System.Collections.Generic.List<mSkill>();
-            for (var i = 0; i < p.skillList.Count; i++)
-                if (p.skillList[i].cold2 == 0)
+            var tempSkillList = new System.Collections.Generic.List<mSkill>();
+            for (var i = 0; i < theMonster.skillList.Count; i++)
+                if (theMonster.skillList[i].cold2 == 0)
                 {
-                    weight += p.skillList[i].weight;
-                    sl.Add(p.skillList[i]);
+                    weight += theMonster.skillList[i].weight;
+                    tempSkillList.Add(theMonster.skillList[i]);
                 }
 
-            if (sl.Count > 0) //有可用技能
+            if (tempSkillList.Count > 0) //有可用技能
             {
                 //排序------------------------------
 
-                for (var i = sl.Count - 1; i > 0; i--)
+                for (var i = tempSkillList.Count - 1; i > 0; i--)
                 for (var j = 0; j < i; j++)
-                    if (sl[sl.Count - 1 - j].weight < sl[sl.Count - 2 - j].weight)
+                    if (tempSkillList[tempSkillList.Count - 1 - j].weight < tempSkillList[tempSkillList.Count - 2 - j].weight)
                     {
-                        var ss = new mSkill(sl[sl.Count - 2 - j]);
-                        sl[sl.Count - 2 - j] = new mSkill(sl[sl.Count - 1 - j]);
-                        sl[sl.Count - 1 - j] = new mSkill(ss);
+                        var tempSkill = new mSkill(tempSkillList[tempSkillList.Count - 2 - j]);
+                        tempSkillList[tempSkillList.Count - 2 - j] = new mSkill(tempSkillList[tempSkillList.Count - 1 - j]);
+                        tempSkillList[tempSkillList.Count - 1 - j] = new mSkill(tempSkill);
                     }
 
-                var rd = Random.Range(0, weight);
+                var skillTriggerNum = Random.Range(0, weight);
 
 
-                if (rd < 5) //普攻
+                if (skillTriggerNum < attackWeight) //普攻
                 {
                     ifAttack = true;
                 }
                 else //技能
                 {
-                    rd -= 5;
-                    for (var i = 0; i < sl.Count; i++)
-                        if (rd < sl[i].weight)
+                    skillTriggerNum -= attackWeight;
+                    for (var i = 0; i < tempSkillList.Count; i++)
+                        if (skillTriggerNum < tempSkillList[i].weight)
                         {
                             ifAttack = false;
 
-                            BattleUIcontrol.instance.showMSkillName(pPos, sl[i].name);
-                            var outStr = sl[i].effectList.Split(',');
-                            foreach (var s in outStr)
+                            BattleUIcontrol.instance.showMSkillName(position, tempSkillList[i].name);
+                            var effectList = tempSkillList[i].effectList.Split(',');
+                            foreach (var effectID in effectList)
                             {
-                                petSkill.skillEffectExecute(s);
+                                petSkill.skillEffectExecute(effectID);
                                 if (currentPet == null) return;
                             }
 
-                            for (var j = 0; j < p.skillList.Count; j++)
-                                if (sl[i].ID == p.skillList[j].ID)
+                            for (var j = 0; j < theMonster.skillList.Count; j++)
+                                if (tempSkillList[i].ID == theMonster.skillList[j].ID)
                                 {
-                                    p.skillList[j].cold2 = p.skillList[j].cold;
-                                    currentPet.skillCold(p.skillList[j].ID, p.skillList[j].cold);
+                                    theMonster.skillList[j].cold2 = theMonster.skillList[j].cold;
+                                    currentPet.skillCold(theMonster.skillList[j].ID, theMonster.skillList[j].cold);
                                     goto nextTurnP;
                                 }
 
@@ -221,7 +221,7 @@ public class petStage : MonoBehaviour
                         }
                         else
                         {
-                            rd -= sl[i].weight;
+                            skillTriggerNum -= tempSkillList[i].weight;
                         }
                 }
             }
@@ -231,7 +231,7 @@ public class petStage : MonoBehaviour
 
         if (ifAttack)
         {
-            BattleUIcontrol.instance.showMSkillName(pPos, "普攻");
+            BattleUIcontrol.instance.showMSkillName(position, "普攻");
             petSkill.attack(currentPet, 1, 0, "particle/攻击伤害");
         }
 
