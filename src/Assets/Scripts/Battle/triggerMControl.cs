@@ -45,10 +45,10 @@ public class triggerMControl : MonoBehaviour
         bool haveBuff = false;
         for (int k = 0; k < buff.Length; k++)
         {
-            var passiveControl = monster.gameObject.GetComponent<buffMControl>();
-            for (int i = 0; i < passiveControl.buffAll.Count; i++)
+            var bMc = monster.gameObject.GetComponent<buffMControl>();
+            for (int i = 0; i < bMc.buffAll.Count; i++)
             {
-                if (passiveControl.buffAll[i].ID == buff[k])
+                if (bMc.buffAll[i].ID == buff[k])
                 {
                     haveBuff = true;
                     break;

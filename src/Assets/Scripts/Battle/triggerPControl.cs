@@ -47,10 +47,10 @@ public class triggerPControl : MonoBehaviour
         {
             for (int k = 0; k < buff.Length; k++)
             {
-                var passiveControl = monster.gameObject.GetComponent<buffMControl>();
-                for (int i = 0; i < passiveControl.buffAll.Count; i++)
+                var bMc = monster.gameObject.GetComponent<buffMControl>();
+                for (int i = 0; i < bMc.buffAll.Count; i++)
                 {
-                    if (passiveControl.buffAll[i].ID == buff[k])
+                    if (bMc.buffAll[i].ID == buff[k])
                     {
                         haveBuff = true;
                         break;
@@ -77,10 +77,10 @@ public class triggerPControl : MonoBehaviour
         {
             for (int k = 0; k < buff.Length; k++)
             {
-                var passiveControl = pet.gameObject.GetComponent<buffPControl>();
-                for (int i = 0; i < passiveControl.buffAll.Count; i++)
+                var bPc = pet.gameObject.GetComponent<buffPControl>();
+                for (int i = 0; i < bPc.buffAll.Count; i++)
                 {
-                    if (passiveControl.buffAll[i].ID == buff[k])
+                    if (bPc.buffAll[i].ID == buff[k])
                     {
                         haveBuff = true;
                         break;
@@ -114,10 +114,10 @@ public class triggerPControl : MonoBehaviour
         {
             for (int k = 0; k < buff.Length; k++)
             {
-                var passiveControl = monster.gameObject.GetComponent<buffMControl>();
-                for (int i = 0; i < passiveControl.buffAll.Count; i++)
+                var bMc = monster.gameObject.GetComponent<buffMControl>();
+                for (int i = 0; i < bMc.buffAll.Count; i++)
                 {
-                    if (passiveControl.buffAll[i].type == buff[k])
+                    if (bMc.buffAll[i].type == buff[k])
                     {
                         haveBuff = true;
                         break;
@@ -144,10 +144,10 @@ public class triggerPControl : MonoBehaviour
         {
             for (int k = 0; k < buff.Length; k++)
             {
-                var passiveControl = pet.gameObject.GetComponent<buffPControl>();
-                for (int i = 0; i < passiveControl.buffAll.Count; i++)
+                var bPc = pet.gameObject.GetComponent<buffPControl>();
+                for (int i = 0; i < bPc.buffAll.Count; i++)
                 {
-                    if (passiveControl.buffAll[i].type == buff[k])
+                    if (bPc.buffAll[i].type == buff[k])
                     {
                         haveBuff = true;
                         break;
