@@ -188,7 +188,7 @@ public class monsterSkill : MonoBehaviour
                     {
                         currentDamageUI.effectList.Add(particle);
                     }
-                    damage -= (int)hero.theHero.shield;
+                    damage -= hero.theHero.shield;
                     hero.theHero.shield = 0;
                     hero.theHero.currentHP -= (int)damage;
                     //伤害后被动效果触发
@@ -218,7 +218,7 @@ public class monsterSkill : MonoBehaviour
                     {
                         currentDamageUI.effectList.Add(particle);
                     }
-                    damage -= (int)pet.theMonster.shield;
+                    damage -= pet.theMonster.shield;
                     pet.theMonster.shield = 0;
                     pet.theMonster.currentHP -= (int)damage;
                     //伤害后被动效果触发
@@ -264,7 +264,7 @@ public class monsterSkill : MonoBehaviour
                 {
                     currentDamageUI.effectList.Add("particle/攻击伤害");
                     int hpBeforeDamageT = theMonster.currentHP;
-                    thornyValue -= (int)theMonster.shield;
+                    thornyValue -= theMonster.shield;
                     theMonster.shield = 0;
                     theMonster.currentHP -= thornyValue;
 
@@ -538,7 +538,7 @@ public class monsterSkill : MonoBehaviour
             {
                 currentDamageUI.effectList.Add(skillEffect.particle);
             }
-            damage -= (int)hero.theHero.shield;
+            damage -= hero.theHero.shield;
             hero.theHero.shield = 0;
             hero.theHero.currentHP -= (int)damage;
             //伤害后被动效果触发
@@ -587,7 +587,7 @@ public class monsterSkill : MonoBehaviour
                 {
                     currentDamageUI.effectList.Add(skillEffect.particle);
                 }
-                damage -= (int)targetList[i].theMonster.shield;
+                damage -= targetList[i].theMonster.shield;
                 targetList[i].theMonster.shield = 0;
                 targetList[i].theMonster.currentHP -= (int)damage;
                 //伤害后被动效果触发
