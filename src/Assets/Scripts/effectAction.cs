@@ -58,8 +58,8 @@ public class effectAction : MonoBehaviour
             GameObject mgameObject =targetList[i].gameObject;
 
             //命中判断，闪避
-            int flag =(hero.theHero.currentHIT - target_monster.currentDODGE);
-			if (UnityEngine.Random.Range(0f, 100f) > flag)
+            int outHit =(hero.theHero.currentHIT - target_monster.currentDODGE);
+			if (UnityEngine.Random.Range(0f, 100f) > outHit)
             {//被闪避
                 hitbool = false;
                 mgameObject.GetComponent<passiveMControl>().afterDodge();
@@ -687,9 +687,9 @@ public class effectAction : MonoBehaviour
     //抽牌
     public static void drawcard(cardEffectInformation cardEffect)
     {
-        int index;
-        int.TryParse(cardEffect.effectParam1, out index);
-        handField.instance.drawCard(index);
+        int drawV;
+        int.TryParse(cardEffect.effectParam1, out drawV);
+        handField.instance.drawCard(drawV);
 
     }
 
@@ -1816,9 +1816,9 @@ public class effectAction : MonoBehaviour
         for (int i = 0; i < handField.instance.cardList.Count; i++)
         {
             cardInformation c = handField.instance.cardList[i].myUIcard.card;
-            int d = 0;
-            int.TryParse(c.energy, out d);
-            if (d < 0)
+            int energyD = 0;
+            int.TryParse(c.energy, out energyD);
+            if (energyD < 0)
             {//负能量
 
                 if (c.action != 1)
@@ -1942,7 +1942,7 @@ public class effectAction : MonoBehaviour
         {
             if (petControl.instance.petIconList[i].theMonster.ID == cardEffect.effectParam1)
             {
-                passivePControl buff = petControl.instance.petIconList[i].gameObject.GetComponent<passivePControl>();
+                passivePControl passive = petControl.instance.petIconList[i].gameObject.GetComponent<passivePControl>();
 
                 string[] pas1 =cardEffect.effectParam2.Split(',');
                 foreach (string item in pas1)
@@ -1953,12 +1953,12 @@ public class effectAction : MonoBehaviour
                         {
                             if(loadJson.allPassive.allMPassiveInformation[j].sameID==1)//不允许相同的ID被动
                             {
-                                if (buff.passiveList.Contains(loadJson.allPassive.allMPassiveInformation[j]))
+                                if (passive.passiveList.Contains(loadJson.allPassive.allMPassiveInformation[j]))
                                 {//被动列表含有这个被动，跳过
                                     break;
                                 }
                             }
-                            buff.passiveList.Add(loadJson.allPassive.allMPassiveInformation[j]);
+                            passive.passiveList.Add(loadJson.allPassive.allMPassiveInformation[j]);
                             break;
                         }
                     }

@@ -1373,7 +1373,7 @@ public class monsterSkill : MonoBehaviour
 
     public static void suckenergy(cardEffectInformation skillEffect)
     {
-        int hpBeforeDamage = hero.theHero.currentMP;
+        int preMP = hero.theHero.currentMP;
         int e = int.Parse(skillEffect.effectParam1);
         hero.theHero.currentMP -= e;
         if (hero.theHero.currentMP < 0)
@@ -1381,7 +1381,7 @@ public class monsterSkill : MonoBehaviour
             hero.theHero.currentMP = 0;
         }
 
-        heroIconUI.instance.heroIcon.GetComponent<passiveControl>().changeEnergy(hpBeforeDamage, hero.theHero.currentMP);
+        heroIconUI.instance.heroIcon.GetComponent<passiveControl>().changeEnergy(preMP, hero.theHero.currentMP);
 
         discardStage.checkHandCardUsability();
     }
