@@ -68,54 +68,54 @@ public class equipmentExcel
 
         for (int i = 2; i < rows; ++i)
         {
-            equipmentInformation card = new equipmentInformation();
+            equipmentInformation equipment = new equipmentInformation();
             for (int j = 0; j < columns; j++)
             {
                 string s=result.Tables["equipment"].Rows[i][j].ToString();
                 switch (result.Tables["equipment"].Rows[0][j].ToString())
                 {
                     case "ID":
-                        card.ID = s;
+                        equipment.ID = s;
                         break;
                     case "profession":
                         if (s != null)
                         {
-                            int.TryParse(s, out card.profession);
+                            int.TryParse(s, out equipment.profession);
                         }
                         break;
                     case "quality":
                         if (s != null)
                         {
-                            int.TryParse(s, out card.quality);
+                            int.TryParse(s, out equipment.quality);
                         }
                         break;
                     case "name":
-                        card.name = s;
+                        equipment.name = s;
                         break;
                     case "desc":
-                        card.desc = s;
+                        equipment.desc = s;
                         break;
                     case "tips":
-                        card.tips = s;
+                        equipment.tips = s;
                         break;
                     case "attrID":
-                        card.attrID = s;
+                        equipment.attrID = s;
                         break;
                     case "attrValue":
-                        card.attrValue = s;
+                        equipment.attrValue = s;
                         break;
                     case "passiveID":
-                        card.passiveID = s;
+                        equipment.passiveID = s;
                         break;
                     case "suitID":
-                        card.suitID = s;
+                        equipment.suitID = s;
                         break;
                     case "image":
-                        card.image = "equipment/" + s;
+                        equipment.image = "equipment/" + s;
                         break;
                 }
             }
-            allEquipmentInformation.Add(card);
+            allEquipmentInformation.Add(equipment);
         }
 
 
@@ -124,36 +124,36 @@ public class equipmentExcel
 
         for (int i = 2; i < rows; ++i)
         {
-            suitInformation buff = new suitInformation();
+            suitInformation suit = new suitInformation();
             for (int j = 0; j < columns; j++)
             {
                 string s=result.Tables["suit"].Rows[i][j].ToString();
                 switch (result.Tables["suit"].Rows[0][j].ToString())
                 {
                     case "suitID":
-                        buff.suitID = s;
+                        suit.suitID = s;
                         break;
                     case "number":
                         if (s != null)
                         {
-                            int.TryParse(s, out buff.number);
+                            int.TryParse(s, out suit.number);
                         }
                         break;
                     case "desc":
-                        buff.desc = s;
+                        suit.desc = s;
                         break;
                     case "attrID":
-                        buff.attrID = s;
+                        suit.attrID = s;
                         break;
                     case "attrValue":
-                        buff.attrValue = s;
+                        suit.attrValue = s;
                         break;
                     case "passiveID":
-                        buff.passiveID = s;
+                        suit.passiveID = s;
                         break;
                 }
             }
-            allSuitInformation.Add(buff);
+            allSuitInformation.Add(suit);
         }
     }
     
