@@ -30,9 +30,9 @@ public class systemControl : MonoBehaviour
             hero.p = 2;
             hero.afterChooseProfession();
             deckManager.afterChooseProfession();
-            string monsterlist = loadJson.allmCombination.allmCombination[0].monsterIDList;
-            List<monsterInformation> me = new List<monsterInformation>();
-            string[] monsters = monsterlist.Split(',');
+            string monsterIDList = loadJson.allmCombination.allmCombination[0].monsterIDList;
+            List<monsterInformation> monsterList = new List<monsterInformation>();
+            string[] monsters = monsterIDList.Split(',');
             foreach (var item in monsters)
             {
                 for (int j = 0; j < loadJson.allMonster.allMonsterInformation.Count; j++)
@@ -40,11 +40,11 @@ public class systemControl : MonoBehaviour
                     var monster = loadJson.allMonster.allMonsterInformation[j];
                     if (monster.ID == item)
                     {
-                        me.Add(monster);
+                        monsterList.Add(monster);
                     }
                 }
             }
-            monsterManager.mList = new List<monsterInformation>(me);
+            monsterManager.mList = new List<monsterInformation>(monsterList);
         }
         Time.timeScale = 1;
 

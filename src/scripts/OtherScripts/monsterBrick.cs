@@ -57,9 +57,9 @@ public class monsterBrick : MonoBehaviour
         index = Random.Range(0, currectmCombination.Count);
 
         allBrickData.allmCombination.Remove(currectmCombination[index]);
-        string[] a = currectmCombination[index].monsterIDList.Split(',');
+        string[] monsters = currectmCombination[index].monsterIDList.Split(',');
 
-        foreach (string str in a)
+        foreach (string str in monsters)
         {
             for (int i = 0; i < loadJson.allMonster.allMonsterInformation.Count; i++)
             {
