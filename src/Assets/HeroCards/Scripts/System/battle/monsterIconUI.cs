@@ -54,12 +54,12 @@ public class monsterIconUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     public void addPassive()
     {
         passiveMControl pnow = gameObject.GetComponent<passiveMControl>();
-        string[] fy = theMonster.passiveList.Split(',');
-        foreach (string c in fy)
+        string[] ps = theMonster.passiveList.Split(',');
+        foreach (string pID in ps)
         {
             for (int j = 0; j < loadJson.allPassive.allMPassiveInformation.Count; j++)
             {
-                if (loadJson.allPassive.allMPassiveInformation[j].ID == c)
+                if (loadJson.allPassive.allMPassiveInformation[j].ID == pID)
                 {
                     if (loadJson.allPassive.allMPassiveInformation[j].sameID == 1 && pnow.passiveList.Contains(loadJson.allPassive.allMPassiveInformation[j]))
                     {
