@@ -57,23 +57,23 @@ public class UIcard : MonoBehaviour
 
     public void showDamage()
     {
-        string s3 = card.desc;
+        string desc = card.desc;
         if (card.descParams != null)
         {
             if(card.descParams.Contains(","))
             {
-                string[] s4 = card.descParams.Split(',');
-                s3 = s3.Replace("{0}", s4[0]); s3 = s3.Replace("{1}", s4[1]);
-                s3 = s3.Replace("[0]", s4[0]); s3 = s3.Replace("[1]", s4[1]);
+                string[] dPars = card.descParams.Split(',');
+                desc = desc.Replace("{0}", dPars[0]); desc = desc.Replace("{1}", dPars[1]);
+                desc = desc.Replace("[0]", dPars[0]); desc = desc.Replace("[1]", dPars[1]);
             }
 
             else
             {
-                s3 = s3.Replace("{0}", card.descParams);s3 = s3.Replace("[0]", card.descParams);
+                desc = desc.Replace("{0}", card.descParams);desc = desc.Replace("[0]", card.descParams);
             }
         }
         
-        cardDesc.text = s3;
+        cardDesc.text = desc;
     }
 
     public void showTips()
