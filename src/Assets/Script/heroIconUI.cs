@@ -45,14 +45,13 @@ public class heroIconUI : MonoBehaviour {
         {
             Destroy(t.gameObject);
         }
-        Transform tp = buffpassiveList;
         for (int i = 0; i < passiveControl.instance.passiveList.Count; i++)
         {
             if (passiveControl.instance.passiveList[i].desc == "")
             {
                 continue;
             }
-            GameObject pi = Instantiate(passivePrefab, tp);
+            GameObject pi = Instantiate(passivePrefab, buffpassiveList);
             pi.GetComponent<passiveIconUI>().createIcon(passiveControl.instance.passiveList[i].picture, passiveControl.instance.passiveList[i].desc);
             pi.GetComponent<passiveIconUI>().descriptionLocationType = 1;
         }
@@ -62,7 +61,7 @@ public class heroIconUI : MonoBehaviour {
             {
                 continue;
             }
-            GameObject buff = Instantiate(buffPrefab, tp);
+            GameObject buff = Instantiate(buffPrefab, buffpassiveList);
             buff.GetComponent<buffIconUI>().createIcon(buffControl.instance.buffAll[i]);
             buff.GetComponent<buffIconUI>().descriptionLocationType = 1;
         }

@@ -36,8 +36,7 @@ public class dropBrick : MonoBehaviour
     /// </summary>
     public void pickUp()
     {
-        int n = dbc.type;
-        switch (n)
+        switch (dbc.type)
         {
             case 0: //回血
                 int p = (int)(hero.theHero.basicHP * healHpRate);

@@ -99,8 +99,7 @@ public class gameStart : MonoBehaviour
 
     public void confirm(int n)
     {
-        int s = op[n];
-        switch (s)
+        switch (op[n])
         {
             case 0:
                 attrControl.isHero = true;
