@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The battle, hero side (J21-J28, J33-J36), in scene Battlefield reached from a monster brick.
+// The battle, hero side, in scene Battlefield reached from a monster brick.
 public class BattleTests
 {
     TestGame g;
@@ -67,7 +67,7 @@ public class BattleTests
         return b;
     }
 
-    // J21: hero reset, monsters placed, deck in the draw pile, the first hand drawn
+    // hero reset, monsters placed, deck in the draw pile, the first hand drawn
     [Fact]
     public void BattleStarts()
     {
@@ -82,7 +82,7 @@ public class BattleTests
         Assert.Contains("heroIcon/hpText: " + hero.theHero.currentHP + "/" + hero.theHero.basicHP, g.Run("show"));
     }
 
-    // J22: turn HP, bleed, poison, turn MP and the draw; nothing drawn under a nodraw buff
+    // turn HP, bleed, poison, turn MP and the draw; nothing drawn under a nodraw buff
     [Fact]
     public void HeroTurnStarts()
     {
@@ -116,7 +116,7 @@ public class BattleTests
         Assert.DoesNotContain(first, hand);
     }
 
-    // J24: a drag plays a card it can pay for; let go low or too dear, it goes back to hand
+    // a drag plays a card it can pay for; let go low or too dear, it goes back to hand
     [Fact]
     public void CardIsPlayedByDrag()
     {
@@ -235,7 +235,7 @@ public class BattleTests
         Assert.Equal("t" + cards, hand.Last().myUIcard.card.ID);
     }
 
-    // J25: each effect family changes what it names
+    // each effect family changes what it names
     [Fact]
     public void CardEffectFamilies()
     {
@@ -282,7 +282,7 @@ public class BattleTests
         g.Run("wait 0.1");
     }
 
-    // J23: a click picks the target; a hold opens the monster info, which pages and closes
+    // a click picks the target; a hold opens the monster info, which pages and closes
     [Fact]
     public void TargetAndMonsterInfo()
     {
@@ -302,7 +302,7 @@ public class BattleTests
         Assert.Equal(1f, Time.timeScale);
     }
 
-    // the slip mended: each monster takes the dead one's bleed, whatever the shield of those before
+    // each monster takes the dead one's bleed, whatever the shield of those before
     [Fact]
     public void BleedingBurstHitsEachMonsterFully()
     {
@@ -318,7 +318,7 @@ public class BattleTests
         Assert.Equal(500 - 10, ms[2].theMonster.currentHP);
     }
 
-    // J26: the choice panel confirms only with the asked number, then does what its mode says
+    // the choice panel confirms only with the asked number, then does what its mode says
     [Fact]
     public void ChoicePanel()
     {
@@ -364,7 +364,7 @@ public class BattleTests
         Assert.NotEqual(up, hand[1].myUIcard.card.ID);
     }
 
-    // J27: stacking, refresh, once only, resist, expiry by turns and by endType; attributes given and taken back
+    // stacking, refresh, once only, resist, expiry by turns and by endType; attributes given and taken back
     [Fact]
     public void HeroBuffs()
     {
@@ -409,7 +409,7 @@ public class BattleTests
         Assert.DoesNotContain(b.buffAll, x => x.ID == "tE");
     }
 
-    // J28: passives fire at their trigger point, higher priority first, and only when their condition holds
+    // passives fire at their trigger point, higher priority first, and only when their condition holds
     [Fact]
     public void HeroPassives()
     {
@@ -434,7 +434,7 @@ public class BattleTests
         Assert.Equal(gold + 1, hero.gold);
     }
 
-    // J33: the last monster dies -> success panel; battleEnd -> the map with the reward
+    // the last monster dies -> success panel; battleEnd -> the map with the reward
     [Fact]
     public void Win()
     {
@@ -450,7 +450,7 @@ public class BattleTests
         Assert.False(allBrickData.inBattle);
     }
 
-    // J34: HP 0 -> failure panel; restart replays the battle from its save; back -> menu
+    // HP 0 -> failure panel; restart replays the battle from its save; back -> menu
     [Fact]
     public void Loss()
     {
@@ -469,7 +469,7 @@ public class BattleTests
         Assert.Equal("mainMenu", g.Run("scene"));
     }
 
-    // J35: hero info, equipment, deck, buff/passive info, skill info and card info
+    // hero info, equipment, deck, buff/passive info, skill info and card info
     [Fact]
     public void InfoPanels()
     {
@@ -491,7 +491,7 @@ public class BattleTests
         Assert.Contains("cardInfoPanel/card/cardName: " + hand[0].myUIcard.card.name, g.Run("show"));
     }
 
-    // J36: popups come one by one, 0.3 s apart
+    // popups come one by one, 0.3 s apart
     [Fact]
     public void Popups()
     {

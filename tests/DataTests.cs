@@ -4,7 +4,7 @@ using Xunit;
 
 public class DataTests
 {
-    // J8: the converter writes the nine json files from the nine workbooks; they load and equal the shipped ones
+    // the converter writes the nine json files from the nine workbooks; they load and equal the shipped ones
     [Fact]
     public void ConverterMakesTheShippedJson()
     {

@@ -1,4 +1,4 @@
-// The map jobs J12-J20 (scene gameLevel) through the host, then the rules they rest on.
+// The map jobs (scene gameLevel) through the host, then the rules they rest on.
 // Bricks are live in row order (brickAll[column + 6 * row]), the boss last (brickAll[24]).
 using System;
 using System.IO;
@@ -38,7 +38,7 @@ public class MapTests
         return string.Join(";", map.Select(b => b.type + "," + b.state + "," + b.mbc.type + "," + b.mbc.level + "," + b.rbc.eventType));
     }
 
-    // J12: the new map's brick counts and the HUD; the same map after a host restart
+    // the new map's brick counts and the HUD; the same map after a host restart
     [Fact]
     public void NewMapComesBackAfterRestart()
     {
@@ -63,7 +63,7 @@ public class MapTests
         Assert.Equal(before, Layout());
     }
 
-    // J13: a state-0 brick opens itself and its right neighbour; a closed brick does nothing
+    // a state-0 brick opens itself and its right neighbour; a closed brick does nothing
     [Fact]
     public void ClickOpensTheBrickAndItsNeighbour()
     {
@@ -80,7 +80,7 @@ public class MapTests
         Assert.Equal(3, map[n + 2].state);
     }
 
-    // J14: a monster brick sets the monsters and the reward, saves in battle and loads Battlefield
+    // a monster brick sets the monsters and the reward, saves in battle and loads Battlefield
     [Fact]
     public void MonsterBrickStartsTheBattle()
     {
@@ -105,7 +105,7 @@ public class MapTests
         Assert.Contains("\"mList\":[{", File.ReadAllText(Application.persistentDataPath + "/battleMonsterInfo.json"));
     }
 
-    // J15: six priced cards, the discount marked, red when too dear; buying spends gold and adds the card
+    // six priced cards, the discount marked, red when too dear; buying spends gold and adds the card
     [Fact]
     public void ShopSellsCardsForGold()
     {
@@ -134,7 +134,7 @@ public class MapTests
         Assert.NotNull(sb.cardInShop[4]);
     }
 
-    // J16: upgrade lists the upgradable cards and turns the picked one into its `up` card; delete
+    // upgrade lists the upgradable cards and turns the picked one into its `up` card; delete
     // lists all and removes it; each price rises by 50 and too little gold does nothing
     [Fact]
     public void UpgradeAndDeleteCards()
@@ -170,7 +170,7 @@ public class MapTests
         Assert.Equal(100, map[del].udbc.deleteCardPrice);
     }
 
-    // J17: a drop heals half of max HP, capped at max, and is used up
+    // a drop heals half of max HP, capped at max, and is used up
     [Fact]
     public void DropHealsHalfOfMaxHp()
     {
@@ -187,7 +187,7 @@ public class MapTests
         Assert.True(gameLevelControl.instance.allBrickPrefab[drops[1] / 6, drops[1] % 6].GetComponent<brickAll>().mask2.activeSelf);
     }
 
-    // J18: type 1 needs one bad and one good choice; confirm applies both and floats the tips
+    // type 1 needs one bad and one good choice; confirm applies both and floats the tips
     [Fact]
     public void RandomEventAppliesOneBadAndOneGoodChoice()
     {
@@ -224,7 +224,7 @@ public class MapTests
         Assert.Equal(items + 5, hero.knapsack.Count + hero.heroEquipment.Count(e => e != null));
     }
 
-    // J18: type 2 opens chests, each once; the panel closes after three
+    // type 2 opens chests, each once; the panel closes after three
     [Fact]
     public void ChestsCloseAfterThree()
     {
@@ -247,7 +247,7 @@ public class MapTests
         Assert.InRange(gained, 0, 3);
     }
 
-    // J19: after a won battle the panel shows gold, attributes, cards and equipment; confirmAward
+    // after a won battle the panel shows gold, attributes, cards and equipment; confirmAward
     // applies the choices and saves
     [Fact]
     public void RewardAfterAWonBattle()
@@ -281,7 +281,7 @@ public class MapTests
         Assert.Contains("\"haveAward\":false", File.ReadAllText(Application.persistentDataPath + "/battleAward.json"));
     }
 
-    // J20: the bottom icons open attributes, the deck and equipment (put on, suits, take off, pages)
+    // the bottom icons open attributes, the deck and equipment (put on, suits, take off, pages)
     [Fact]
     public void HeroPanels()
     {

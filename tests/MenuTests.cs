@@ -6,7 +6,7 @@ using Xunit;
 
 public class MenuTests
 {
-    // J1: start-up loads the tables; continue shows only with a saved map, also after a restart
+    // start-up loads the tables; continue shows only with a saved map, also after a restart
     [Fact]
     public void StartUpShowsContinueOnlyWithASave()
     {
@@ -22,7 +22,7 @@ public class MenuTests
         Assert.True(TestGame.Get<mainMenuControl>().continueButton.activeSelf);
     }
 
-    // J2: choosing a profession shows it, confirm builds the hero and the starter deck from the tables
+    // choosing a profession shows it, confirm builds the hero and the starter deck from the tables
     [Fact]
     public void NewGameBuildsTheChosenHero()
     {
@@ -45,7 +45,7 @@ public class MenuTests
         Assert.True(File.Exists(Application.persistentDataPath + "/heroDeck.json"));
     }
 
-    // J3: the start bonus reveals its parts, then the chosen option applies and the map follows
+    // the start bonus reveals its parts, then the chosen option applies and the map follows
     [Fact]
     public void StartBonusAppliesTheChosenOption()
     {
@@ -67,7 +67,7 @@ public class MenuTests
         Assert.Equal(chosen == "异常抵抗+1" ? resist + 1 : resist, hero.theHero.basicResist);
     }
 
-    // J4: a second host process with the same save folder continues on the same map with the same hero
+    // a second host process with the same save folder continues on the same map with the same hero
     [Fact]
     public void ContinueInANewProcessRebuildsTheMap()
     {
@@ -100,7 +100,7 @@ public class MenuTests
         Assert.Equal(hud, TestGame.Get<gameLevelControl>().hp.text + " " + TestGame.Get<gameLevelControl>().gold.text);
     }
 
-    // J11: quit ends the program
+    // quit ends the program
     [Fact]
     public void QuitEndsTheGame()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J5 card book, J6 history, J7 music and sound, J10 game end
+// The card book, the run history, music and sound, the game end
 public class MetaTests : IDisposable
 {
     // history's statics as a new process has them (history.json of an earlier test may have changed them)
@@ -31,7 +31,7 @@ public class MetaTests : IDisposable
             .Select(c => c.ID).ToList();
     }
 
-    // J5: the book opens on profession 1's cards of every quality; a card's tips show it and, with the toggle, its upgrade; back
+    // the book opens on profession 1's cards of every quality; a card's tips show it and, with the toggle, its upgrade; back
     [Fact]
     public void CardBook()
     {
@@ -117,7 +117,7 @@ public class MetaTests : IDisposable
         Assert.False(u.equipContent.parent.gameObject.activeSelf);
     }
 
-    // J6: a finished run is listed in the history tab, also after a restart; a click shows its stats, deck, equipment
+    // a finished run is listed in the history tab, also after a restart; a click shows its stats, deck, equipment
     [Fact]
     public void History()
     {
@@ -147,7 +147,7 @@ public class MetaTests : IDisposable
         Assert.Single(Shown<storeInShow>(u.storeContent));
     }
 
-    // J7: the menu's music plays; the toggles stop and start music and voices
+    // the menu's music plays; the toggles stop and start music and voices
     [Fact]
     public void MusicAndSound()
     {
@@ -179,7 +179,7 @@ public class MetaTests : IDisposable
         Assert.False(m.bgMusic.isPlaying);
     }
 
-    // J10: the final boss beaten (battleEnd) clears the save, records the run, gameEnd reveals its parts;
+    // the final boss beaten (battleEnd) clears the save, records the run, gameEnd reveals its parts;
     // back -> menu without continue. Each scene on the way plays its music.
     [Fact]
     public void GameEnd()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The battle, monster and pet side (J29-J32), in scene Battlefield reached from a monster brick.
+// The battle, monster and pet side, in scene Battlefield reached from a monster brick.
 public class MonsterPetTests
 {
     TestGame g;
@@ -62,7 +62,7 @@ public class MonsterPetTests
         return new passiveInformation { ID = "p" + eventType, desc = "", eventType = eventType, eventParam = eventParam, actionEffect = effect, picture = "" };
     }
 
-    // J29: over the hand limit the discard choice comes first; then the pet acts, then the monster, then the hero's turn again
+    // over the hand limit the discard choice comes first; then the pet acts, then the monster, then the hero's turn again
     [Fact]
     public void EndTurn()
     {
@@ -142,7 +142,7 @@ public class MonsterPetTests
         Assert.Equal(hp - 15, hero.theHero.currentHP);
     }
 
-    // J30: in its turn the monster uses a ready skill by weight (here summon), which then cools down
+    // in its turn the monster uses a ready skill by weight (here summon), which then cools down
     [Fact]
     public void MonsterUsesSkill()
     {
@@ -282,7 +282,7 @@ public class MonsterPetTests
     }
 
     // pet conditions (triggerPControl): 2 by buff ID, 3 by buff type, side 0 the target monster / 1 the pet, has 1 or 0;
-    // a pet skill judges them on the pet and the target monster (slip 3: it asked triggerMControl about monsterStage.currentMonster)
+    // a pet skill judges them on the pet and the target monster
     [Fact]
     public void PetConditions()
     {
@@ -312,7 +312,7 @@ public class MonsterPetTests
         Assert.Equal(5, wolf.theMonster.shield);
     }
 
-    // J31: the boss's die passive turns it into its second form instead of dying, and the battle goes on
+    // the boss's die passive turns it into its second form instead of dying, and the battle goes on
     [Fact]
     public void DiePassiveTransforms()
     {
@@ -393,7 +393,7 @@ public class MonsterPetTests
         Assert.Empty(b.buffAll);
     }
 
-    // slip 1: a monster made to attack outside its own turn is itself hurt by the hero's thorns and dies of them,
+    // a monster made to attack outside its own turn is itself hurt by the hero's thorns and dies of them,
     // not the monster whose turn was last
     [Fact]
     public void PassiveAttackHurtsTheAttacker()
@@ -411,7 +411,7 @@ public class MonsterPetTests
         Assert.Equal(18, first.theMonster.currentHP);
     }
 
-    // slip 2: each summoned copy has its own HP
+    // each summoned copy has its own HP
     [Fact]
     public void SummonedCopiesHaveTheirOwnHp()
     {
@@ -424,7 +424,7 @@ public class MonsterPetTests
         Assert.Equal(18, slimes[1].theMonster.currentHP);
     }
 
-    // J32: a summonpet card places its pet (not when the MP is short); petIconUI.showInfoPanel shows it,
+    // a summonpet card places its pet (not when the MP is short); petIconUI.showInfoPanel shows it,
     // toRight/toLeft go round the pets, closePanel closes
     [Fact]
     public void CardSummonsPet()

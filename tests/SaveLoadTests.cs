@@ -4,7 +4,7 @@ using Xunit;
 
 public class SaveLoadTests
 {
-    // J9: the static state written by saveAllData comes back from loadGameData
+    // the static state written by saveAllData comes back from loadGameData
     [Fact]
     public void SavedStateComesBack()
     {
