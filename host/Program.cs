@@ -1,7 +1,6 @@
 // The host: starts the game as Unity would (scene mainMenu), then reads one command a line.
 // Save folder: --save DIR or the environment variable CARDGAME_SAVE.
 using System;
-using System.IO;
 using UnityEngine;
 
 public static class Program

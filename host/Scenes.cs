@@ -3,7 +3,6 @@
 // public field of a UnityEngine object type left null gets a child object named after the field
 // carrying that type (its own fields filled the same way), arrays one per element, sprites blank.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -1,7 +1,6 @@
 // What every test starts from: a fresh temp save folder, a host started on mainMenu, statics reset
 // through the game's own calls, and a fixed seed for the stand-in's Random.
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
