@@ -1,4 +1,4 @@
-// The host's commands (DESIGN.md): call, set, click, hold, drag, wait, show, scene.
+// The host's commands (README.md): call, set, click, hold, drag, wait, show, scene.
 // Each command but wait runs one frame after it; an exception is printed and the host goes on.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The scene table: AllCardShow (SCENES.md), the card book and the run history.
+// The scene table: AllCardShow, the card book and the run history.
 // Its toggles are wired to UIcontrol's callbacks: a tab of a group starts its method when it turns on, a
 // toggle that reads its own value (upgrade, gold/suit) gets every change. All start off, so UIcontrol.Start's
 // cardToggle.isOn = true opens the book on profession 1's cards of every quality.

@@ -1,4 +1,4 @@
-// The scene table: Battlefield (SCENES.md). monsterInBattle, petControl, handField and the hero icon
+// The scene table: Battlefield. monsterInBattle, petControl, handField and the hero icon
 // are direct children of the Canvas; icons read transform.parent.parent.parent, so each icon sits in
 // a list under its owner. The panels start inactive, their Texts inside them.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The scene table: gameLevel (SCENES.md). The components with an instance sit on active objects;
+// The scene table: gameLevel. The components with an instance sit on active objects;
 // each panel they open is a child that starts inactive, holding the component's other fields.
 using System.Linq;
 using UnityEngine;

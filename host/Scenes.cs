@@ -1,4 +1,4 @@
-// The scene table (SCENES.md): for each scene the objects, their components and tags, which start
+// The scene table: for each scene the objects, their components and tags, which start
 // inactive, and what each prefab carries. Fields the table does not name are filled plainly: a
 // public field of a UnityEngine object type left null gets a child object named after the field
 // carrying that type (its own fields filled the same way), arrays one per element, sprites blank.
