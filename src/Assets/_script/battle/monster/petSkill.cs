@@ -43,8 +43,8 @@ public class petSkill : MonoBehaviour
             if (tl[i] == null) continue;
             var m = tl[i].theMonster;
             var mGameObject = tl[i].gameObject;
-            var changeTo = p.currentHIT - m.currentDODGE;
-            if (Random.Range(0f, 100f) > changeTo)
+            var outHit = p.currentHIT - m.currentDODGE;
+            if (Random.Range(0f, 100f) > outHit)
             {
                 //闪避
                 hitbool = false;

@@ -101,12 +101,12 @@ public class buffMControl : MonoBehaviour
             if (temp[i].passive != "")//加被动
             {
                 passiveMControl pnow = gameObject.GetComponent<passiveMControl>();
-                string[] fy = temp[i].passive.Split(',');
-                foreach (string c in fy)
+                string[] ps = temp[i].passive.Split(',');
+                foreach (string pID in ps)
                 {
                     for (int j = 0; j < loadJson.allPassive.allMPassiveInformation.Count; j++)
                     {
-                        if (loadJson.allPassive.allMPassiveInformation[j].ID == c)
+                        if (loadJson.allPassive.allMPassiveInformation[j].ID == pID)
                         {
                             if (loadJson.allPassive.allMPassiveInformation[j].sameID == 1 && pnow.passiveList.Contains(loadJson.allPassive.allMPassiveInformation[j]))
                             {
